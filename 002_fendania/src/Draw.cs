@@ -17,6 +17,89 @@ namespace fendania
 
         #region 출력 (expoprt)
 
+        // 선택한 객체들을 새 도면 파일로 저장 (덮어쓰기), basePosition "left" 는 선택영역 왼쪽 아래를 기준점으로
+        public void JWBlock_do(GrxCAD.EditorInput.PromptSelectionResult sel, string fileName, string basePosition)
+        {
+            Document doc = Application.DocumentManager.MdiActiveDocument;
+            Database db = doc.Database;
+
+            ObjectIdCollection ids = new ObjectIdCollection(sel.Value.GetObjectIds());
+            GrxCAD.Geometry.Point3d basept = GrxCAD.Geometry.Point3d.Origin;
+
+            using (Transaction tr = db.TransactionManager.StartTransaction())
+            {
+                if (basePosition.Equals("left"))
+                {
+                    double x = double.MaxValue, y = double.MaxValue;
+                    foreach (ObjectId id in ids)
+                    {
+                        Entity ent = tr.GetObject(id, OpenMode.ForRead) as Entity;
+                        if (ent == null || !ent.Bounds.HasValue) continue;
+                        x = Math.Min(x, ent.Bounds.Value.MinPoint.X);
+                        y = Math.Min(y, ent.Bounds.Value.MinPoint.Y);
+                    }
+                    if (x != double.MaxValue) basept = new GrxCAD.Geometry.Point3d(x, y, 0);
+                }
+                tr.Commit();
+            }
+
+            using (Database newDb = new Database(true, true))
+            {
+                db.WblockCloneObjects(ids, SymbolUtilityServices.GetBlockModelSpaceId(newDb), new IdMapping(),
+                    DuplicateRecordCloning.Replace, false);
+                newDb.Insbase = basept;
+                newDb.SaveAs(fileName, DwgVersion.Current);
+            }
+        }
+
+        // 출력장치 목록만 다시 읽어 printc.txt 에 저장
+        public void GetPlotDeviceNames_new()
+        {
+            Document doc = Application.DocumentManager.MdiActiveDocument;
+            Database db = doc.Database;
+
+            using (Transaction tr = db.TransactionManager.StartTransaction())
+            {
+                LayoutManager lm = LayoutManager.Current;
+                Layout layout = (Layout)tr.GetObject(lm.GetLayoutId(lm.CurrentLayout), OpenMode.ForRead);
+
+                PlotSettingsValidator psv = PlotSettingsValidator.Current;
+                psv.RefreshLists(layout);
+
+                List<string> devs = new List<string>();
+                foreach (string dev in psv.GetPlotDeviceList())
+                    devs.Add(dev);
+
+                System.IO.File.WriteAllLines(dbconn.ExePath + "printc.txt", devs);
+                tr.Commit();
+            }
+        }
+
+        // 이름에 contains 가 들어간 레이어를 콤보에 넣는다
+        public void getLayers(string contains, System.Windows.Forms.ComboBox combo)
+        {
+            Database db = Application.DocumentManager.MdiActiveDocument.Database;
+
+            combo.Items.Clear();
+            using (Transaction tr = db.TransactionManager.StartTransaction())
+            {
+                LayerTable lt = (LayerTable)tr.GetObject(db.LayerTableId, OpenMode.ForRead);
+                foreach (ObjectId id in lt)
+                {
+                    LayerTableRecord ltr = (LayerTableRecord)tr.GetObject(id, OpenMode.ForRead);
+                    if (ltr.Name.Contains(contains))
+                        combo.Items.Add(ltr.Name);
+                }
+                tr.Commit();
+            }
+        }
+
+        // CAD 버전 (ACADVER)
+        public string GetAcadVersion()
+        {
+            return Application.GetSystemVariable("ACADVER").ToString();
+        }
+
         #endregion
     }
 }

@@ -170,6 +170,79 @@ namespace fendania
 
         #region 출력 (expoprt)
 
+        // 빈값은 0, 숫자가 아니면 0
+        public static int ConSpaceZero(string s)
+        {
+            int n;
+            if (s == null || s.Trim().Length == 0 || !int.TryParse(s.Trim(), out n))
+                return 0;
+            return n;
+        }
+
+        // 폴더 아래 하위폴더 (dwg, pdf) 생성, folder 는 끝에 구분자 포함
+        public static void CreateDir_busi_single(string folder, string sub)
+        {
+            Directory.CreateDirectory(folder + sub);
+        }
+
+        // 폴더가 없으면 생성
+        public static void CreateDirM(string path)
+        {
+            if (path.Length > 0 && !Directory.Exists(path))
+                Directory.CreateDirectory(path);
+        }
+
+        // "3" => "003"
+        public static string PaddingLeftByZero(string value, int width)
+        {
+            return value.PadLeft(width, '0');
+        }
+
+        // 파일명에 쓸수 없는 문자는 '_' 로
+        public static string replace_sr(string s)
+        {
+            foreach (char c in "\\/:*?\"<>|\r\n\t")
+                s = s.Replace(c, '_');
+            return s.Trim();
+        }
+
+        // DWG 파일을 블럭으로 삽입, width 는 삽입된 블럭의 X 크기
+        public static ObjectId InsertBlock6(Point3d insPt_, string filename, string blockName, double ang,
+            ref double width, double yplus, string color, string scale, string layer)
+        {
+            Document doc = Application.DocumentManager.MdiActiveDocument;
+            Database db = doc.Database;
+
+            using (Transaction trans = db.TransactionManager.StartTransaction())
+            {
+                BlockTable blockTable = (BlockTable)trans.GetObject(db.BlockTableId, OpenMode.ForRead);
+
+                if (!blockTable.Has(blockName))
+                {
+                    using (Database acDbSrc = new Database(false, true))
+                    {
+                        acDbSrc.ReadDwgFile(filename, FileOpenMode.OpenForReadAndAllShare, true, "");
+                        db.Insert(blockName, acDbSrc, true);
+                    }
+                }
+
+                BlockReference blkRef = new BlockReference(new Point3d(insPt_.X, insPt_.Y + yplus, 0), blockTable[blockName]);
+                blkRef.Rotation = ConDegToRad(ang);
+                if (layer.Length > 0) blkRef.Layer = layer;
+                if (scale.Length > 0) blkRef.ScaleFactors = new Scale3d(Convert.ToDouble(scale));
+
+                BlockTableRecord btr = (BlockTableRecord)trans.GetObject(db.CurrentSpaceId, OpenMode.ForWrite);
+                btr.AppendEntity(blkRef);
+                trans.AddNewlyCreatedDBObject(blkRef, true);
+
+                if (blkRef.Bounds.HasValue)
+                    width = Math.Abs(blkRef.Bounds.Value.MaxPoint.X - blkRef.Bounds.Value.MinPoint.X);
+
+                trans.Commit();
+                return blkRef.ObjectId;
+            }
+        }
+
         #endregion
     }
 }
