@@ -22,6 +22,142 @@ namespace fendania
 
         #region 단축명령 (UtilShortCmd)
 
+        /// <summary>
+        /// 현재 공간에 TEXT 를 그린다 (호출한 쪽의 트랜잭션 안에서). color/style/layer 가 "" 이면 기본값,
+        /// rotation 은 도, justify "RIGHT" 는 (x,y) 오른쪽 정렬. IsTrans 가 true 이면 여기서 Commit 한다.
+        /// </summary>
+        public static void DrawText2(Document doc, Database db, Transaction tr, double x, double y, string text, double height,
+            double rotation, string color, string style, string layer, string widthfactor, string justify, bool IsTrans)
+        {
+            BlockTableRecord btr = (BlockTableRecord)tr.GetObject(db.CurrentSpaceId, OpenMode.ForWrite);
+
+            DBText dbt = new DBText();
+            dbt.SetDatabaseDefaults();
+            dbt.Position = new Point3d(x, y, 0);
+            dbt.Height = height;
+            dbt.TextString = text;
+            dbt.Rotation = ConDegToRad(rotation);
+            if (ConvDou(widthfactor) > 0) dbt.WidthFactor = ConvDou(widthfactor);
+            if (color.Length > 0) dbt.ColorIndex = Convert.ToInt32(color);
+            if (layer.Length > 0) dbt.Layer = layer;
+            if (style.Length > 0)
+            {
+                TextStyleTable tst = (TextStyleTable)tr.GetObject(db.TextStyleTableId, OpenMode.ForRead);
+                dbt.TextStyleId = tst[style];
+            }
+            if (justify.Equals("RIGHT"))
+            {
+                dbt.Justify = AttachmentPoint.BaseRight;
+                dbt.AlignmentPoint = dbt.Position;
+            }
+
+            btr.AppendEntity(dbt);
+            tr.AddNewlyCreatedDBObject(dbt, true);
+            if (IsTrans) tr.Commit();
+        }
+
+        /// <summary>
+        /// 선을 두 점 사이에서 끊는다: p1, p2 에서 선에 내린 수선의 발 사이 부분을 지우고 바깥 두 부분을 남긴다.
+        /// IsTrans 가 true 이면 여기서 Commit 한다.
+        /// </summary>
+        public static void draw_eq_inline(Database db, Transaction tr, Line line, Point3d p1, Point3d p2, bool IsTrans)
+        {
+            Point3d sp = line.StartPoint, ep = line.EndPoint;
+            double dx = ep.X - sp.X, dy = ep.Y - sp.Y, dz = ep.Z - sp.Z;
+            double len2 = dx * dx + dy * dy + dz * dz;
+            if (len2 > 0)
+            {
+                // 선 위의 위치 (0 = 시작점, 1 = 끝점)
+                double t1 = ((p1.X - sp.X) * dx + (p1.Y - sp.Y) * dy + (p1.Z - sp.Z) * dz) / len2;
+                double t2 = ((p2.X - sp.X) * dx + (p2.Y - sp.Y) * dy + (p2.Z - sp.Z) * dz) / len2;
+                if (t1 > t2) { double t = t1; t1 = t2; t2 = t; }
+
+                if (t2 > 0 && t1 < 1)
+                {
+                    line.UpgradeOpen();
+                    Point3d q1 = new Point3d(sp.X + dx * t1, sp.Y + dy * t1, sp.Z + dz * t1);
+                    Point3d q2 = new Point3d(sp.X + dx * t2, sp.Y + dy * t2, sp.Z + dz * t2);
+                    if (t1 > 0 && t2 < 1)
+                    {
+                        // 뒷부분은 같은 속성의 새 선으로
+                        BlockTableRecord btr = (BlockTableRecord)tr.GetObject(db.CurrentSpaceId, OpenMode.ForWrite);
+                        Line line2 = new Line(q2, ep);
+                        line2.SetDatabaseDefaults();
+                        line2.Layer = line.Layer;
+                        line2.Linetype = line.Linetype;
+                        line2.ColorIndex = line.ColorIndex;
+                        btr.AppendEntity(line2);
+                        tr.AddNewlyCreatedDBObject(line2, true);
+                        line.EndPoint = q1;
+                    }
+                    else if (t1 > 0) line.EndPoint = q1;
+                    else if (t2 < 1) line.StartPoint = q2;
+                    else line.Erase();
+                }
+            }
+            if (IsTrans) tr.Commit();
+        }
+
+        /// <summary>
+        /// 두 선의 끝점끼리 잰 네 거리 중 가장 짧은 것. p1, p2 에 그 두 끝점을 넣는다.
+        /// </summary>
+        public static double GetDistance_Line(Line line1, Line line2, ref Point3d p1, ref Point3d p2)
+        {
+            return GetDistance_LineEnds(line1, line2, ref p1, ref p2, false);
+        }
+
+        /// <summary>
+        /// 두 선의 끝점끼리 잰 네 거리 중 가장 긴 것. p1, p2 에 그 두 끝점(이은 선의 양 끝)을 넣는다.
+        /// </summary>
+        public static double GetDistance_Line_Max(Line line1, Line line2, ref Point3d p1, ref Point3d p2)
+        {
+            return GetDistance_LineEnds(line1, line2, ref p1, ref p2, true);
+        }
+
+        static double GetDistance_LineEnds(Line line1, Line line2, ref Point3d p1, ref Point3d p2, bool max)
+        {
+            Point3d[] a = { line1.StartPoint, line1.EndPoint };
+            Point3d[] b = { line2.StartPoint, line2.EndPoint };
+            double dist = -1;
+            foreach (Point3d pa in a)
+            {
+                foreach (Point3d pb in b)
+                {
+                    double d = pa.DistanceTo(pb);
+                    if (dist < 0 || (max ? d > dist : d < dist))
+                    {
+                        dist = d;
+                        p1 = pa;
+                        p2 = pb;
+                    }
+                }
+            }
+            return dist;
+        }
+
+        /// <summary>
+        /// 현재 공간에 원을 그린다. layer/linetype 이 "" 이면 현재값, colorindex -1 은 ByLayer.
+        /// </summary>
+        public static Circle Draw_CircleDo(double cx, double cy, double radius, string layer, string linetype, int colorindex)
+        {
+            Database db = Application.DocumentManager.MdiActiveDocument.Database;
+            using (Transaction trans = db.TransactionManager.StartTransaction())
+            {
+                BlockTableRecord btr = (BlockTableRecord)trans.GetObject(db.CurrentSpaceId, OpenMode.ForWrite);
+
+                Circle circle = new Circle(new Point3d(cx, cy, 0), Vector3d.ZAxis, radius);
+                circle.SetDatabaseDefaults();
+                if (layer.Length > 0) circle.Layer = layer;
+                if (linetype.Length > 0) circle.Linetype = linetype;
+                if (colorindex != -1) circle.ColorIndex = colorindex;
+
+                btr.AppendEntity(circle);
+                trans.AddNewlyCreatedDBObject(circle, true);
+                trans.Commit();
+                return circle;
+            }
+        }
+
         #endregion
 
         #region 치수 (DimensionDraw)

@@ -8,6 +8,20 @@ namespace fendania
     {
         #region 옵션 (UtilShortCmd)
 
+        // 단축명령 옵션 (TCS, CT, APY), 확인이면 "tag=값" 을 eparam 으로
+        public static DialogResult Call_FormOption(string title, string tag, ref string eparam)
+        {
+            using (FormOption frm = new FormOption())
+            {
+                frm.Text = title;
+                frm.paramtag = tag;
+                frm.StartPosition = FormStartPosition.CenterParent;
+                DialogResult dr = frm.ShowDialog();
+                if (dr == DialogResult.OK) eparam = frm.ReturnValue1;
+                return dr;
+            }
+        }
+
         #endregion
 
         #region 출력 (expoprt)
