@@ -13,6 +13,64 @@ namespace fendania
     {
         #region 시작 (Login)
 
+        // 프로그램이 쓰는 기본 레이어 (치수, 면적, 지시선, 문자, 출력 도면명/도면번호)
+        static readonly string[] layers = { "DIM", "AREA", "LED", "TEX", "ALNONO 도면명", "ALNONO 도면번호" };
+
+        // 출력장치 목록은 printc.txt, 플롯스타일 목록은 stylec.txt 에 저장
+        public void GetPlotDeviceNames()
+        {
+            Document doc = Application.DocumentManager.MdiActiveDocument;
+            Database db = doc.Database;
+
+            using (Transaction tr = db.TransactionManager.StartTransaction())
+            {
+                LayoutManager lm = LayoutManager.Current;
+                Layout layout = (Layout)tr.GetObject(lm.GetLayoutId(lm.CurrentLayout), OpenMode.ForRead);
+
+                PlotSettingsValidator psv = PlotSettingsValidator.Current;
+                psv.RefreshLists(layout);
+
+                List<string> devs = new List<string>();
+                foreach (string dev in psv.GetPlotDeviceList())
+                    devs.Add(dev);
+                List<string> styles = new List<string>();
+                foreach (string style in psv.GetPlotStyleSheetList())
+                    styles.Add(style);
+
+                System.IO.File.WriteAllLines(dbconn.ExePath + "printc.txt", devs);
+                System.IO.File.WriteAllLines(dbconn.ExePath + "stylec.txt", styles);
+                tr.Commit();
+            }
+        }
+
+        // 기본 레이어가 없으면 만든다 (현재 레이어는 그대로)
+        public void FirstCreateLayers()
+        {
+            foreach (string name in layers)
+                Util.CreateLayer(name);
+        }
+
+        // slm : 기본 레이어 만들기
+        public void FirstCreateLayers_sub()
+        {
+            FirstCreateLayers();
+        }
+
+        // 레이어가 없으면 만들고, 켜고(동결해제) 현재 레이어로
+        public void FirstCreateLayers_sub_case(string name)
+        {
+            Database db = Application.DocumentManager.MdiActiveDocument.Database;
+            ObjectId id = Util.CreateLayer(name);
+            using (Transaction tr = db.TransactionManager.StartTransaction())
+            {
+                LayerTableRecord ltr = (LayerTableRecord)tr.GetObject(id, OpenMode.ForWrite);
+                ltr.IsOff = false;
+                ltr.IsFrozen = false;
+                db.Clayer = id;
+                tr.Commit();
+            }
+        }
+
         #endregion
 
         #region 출력 (expoprt)

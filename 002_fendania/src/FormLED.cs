@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using GrxCAD.DatabaseServices;
-using FileDbManager;
 using System.IO;
 using GrxCAD.EditorInput;
 using GrxCAD.Runtime;

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 using Microsoft.WindowsAPICodePack.Dialogs;
-using gmdb;
+using Point = System.Drawing.Point;
 
 namespace fendania
 {

@@ -18,6 +18,114 @@ namespace fendania
     {
         #region 공통
 
+        /// <summary>
+        /// ini 값 읽기 (문자열). 키가 없으면 def
+        /// </summary>
+        public static new string read_ini(string section, string key, string def, int size, string filePath)
+        {
+            return UtilP.read_ini(section, key, def, size, filePath).ToString();
+        }
+
+        // 암호화/파일/날짜: 관리자프로그램(CADGS_Setup)과 같은 구현과 키를 쓴다
+        public static string en(string s) => CADGS_Setup.Util.en(s);
+        public static string de(string s) => CADGS_Setup.Util.de(s);
+        public static string read_txt(string path) => CADGS_Setup.Util.read_txt(path);
+        public static int getday_remain(string dt1, string dt2) => CADGS_Setup.Util.getday_remain(dt1, dt2);
+
+        /// <summary>
+        /// 숫자로 바꿀수 없으면 0
+        /// </summary>
+        public static double ConvDou(string s)
+        {
+            return double.TryParse(s, out double v) ? v : 0;
+        }
+
+        /// <summary>
+        /// 현재 레이어를 dbconn.CLAYER 에 저장
+        /// </summary>
+        public static void getCurrentLayer()
+        {
+            dbconn.CLAYER = (string)Application.GetSystemVariable("CLAYER");
+        }
+
+        /// <summary>
+        /// getCurrentLayer 로 저장한 레이어를 현재 레이어로
+        /// </summary>
+        public static void setCurrentLayer()
+        {
+            Application.SetSystemVariable("CLAYER", dbconn.CLAYER);
+        }
+
+        /// <summary>
+        /// 현재 공간에 선을 그린다. layer/linetype 이 "" 이면 현재값, colorindex -1 은 ByLayer.
+        /// </summary>
+        public static Line Draw_LineDo(Point3d p1, Point3d p2, string layer, string linetype, int colorindex)
+        {
+            Database db = Application.DocumentManager.MdiActiveDocument.Database;
+            using (Transaction trans = db.TransactionManager.StartTransaction())
+            {
+                BlockTableRecord btr = (BlockTableRecord)trans.GetObject(db.CurrentSpaceId, OpenMode.ForWrite);
+
+                Line line = new Line(p1, p2);
+                line.SetDatabaseDefaults();
+                if (layer.Length > 0) line.Layer = layer;
+                if (linetype.Length > 0) line.Linetype = linetype;
+                if (colorindex != -1) line.ColorIndex = colorindex;
+
+                btr.AppendEntity(line);
+                trans.AddNewlyCreatedDBObject(line, true);
+                trans.Commit();
+                return line;
+            }
+        }
+
+        /// <summary>
+        /// 레이어가 없으면 만든다 (현재 레이어는 그대로)
+        /// </summary>
+        public static ObjectId CreateLayer(string name)
+        {
+            Database db = Application.DocumentManager.MdiActiveDocument.Database;
+            using (Transaction trans = db.TransactionManager.StartTransaction())
+            {
+                LayerTable lt = (LayerTable)trans.GetObject(db.LayerTableId, OpenMode.ForRead);
+                ObjectId id;
+                if (lt.Has(name))
+                {
+                    id = lt[name];
+                }
+                else
+                {
+                    lt.UpgradeOpen();
+                    LayerTableRecord ltr = new LayerTableRecord();
+                    ltr.Name = name;
+                    id = lt.Add(ltr);
+                    trans.AddNewlyCreatedDBObject(ltr, true);
+                }
+                trans.Commit();
+                return id;
+            }
+        }
+
+        /// <summary>
+        /// p1-p2 와 p3-p4 (무한 직선, XY 평면) 의 교점. 평행하면 p1 을 돌려준다
+        /// </summary>
+        public static Point3d GetIntersectionPoint3d(Point3d p1, Point3d p2, Point3d p3, Point3d p4)
+        {
+            double d = ((p1.X - p2.X) * (p3.Y - p4.Y)) - ((p1.Y - p2.Y) * (p3.X - p4.X));
+            if (d == 0)
+            {
+                return p1;
+            }
+
+            double xy1 = (p1.X * p2.Y) - (p1.Y * p2.X);
+            double xy2 = (p3.X * p4.Y) - (p3.Y * p4.X);
+
+            double x = ((xy1 * (p3.X - p4.X)) - ((p1.X - p2.X) * xy2)) / d;
+            double y = ((xy1 * (p3.Y - p4.Y)) - ((p1.Y - p2.Y) * xy2)) / d;
+
+            return new Point3d(x, y, p1.Z);
+        }
+
         #endregion
 
         #region 단축명령 (UtilShortCmd)

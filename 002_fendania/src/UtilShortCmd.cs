@@ -23,13 +23,9 @@ using GrxCAD.DatabaseServices.Filters;
 using GrxCAD.DatabaseServices.Styles;
 using GrxCAD.Internal;
 
-using GRX_Comdlg32;
 
 using GrxCAD.Interop;
-using sasaUpdate;
-using sasacpside_2020;
 using System.Security.Cryptography;
-using sasacapg_2020;
 using System.Runtime.CompilerServices;
 
 

@@ -399,7 +399,7 @@ namespace fendania
 
             var minp2 = new Point3d(0, 0, 0);
             var pt2p2 = new Point3d(0, 0, 0);
-            UtilP.Convert_MinMax(pt2contact: pt1, pt2contact2: pt2, angv: 1, minpt: ref minp2, maxpt: ref pt2p2);
+            UtilP.Convert_MinMax(pt1, pt2, 1, ref minp2, ref pt2p2);
 
             TypedValue[] filterlist = new TypedValue[1];
             filterlist.SetValue(new TypedValue((int)0, "INSERT,TEXT,MTEXT"), 0);
@@ -556,7 +556,7 @@ namespace fendania
 
             var minp2 = new Point3d(0, 0, 0);
             var pt2p2 = new Point3d(0, 0, 0);
-            UtilP.Convert_MinMax(pt2contact: pt1, pt2contact2: pt2, angv: 1, minpt: ref minp2, maxpt: ref pt2p2);
+            UtilP.Convert_MinMax(pt1, pt2, 1, ref minp2, ref pt2p2);
 
             TypedValue[] filterlist = new TypedValue[1];
             filterlist.SetValue(new TypedValue((int)0, "LWPOLYLINE,TEXT,MTEXT"), 0);
