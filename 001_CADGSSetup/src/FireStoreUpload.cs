@@ -1,6 +1,5 @@
 using Firebase.Auth;
 using Firebase.Storage;
-using Grpc.Core;
 using System;
 using System.IO;
 using System.Net;

@@ -225,7 +225,7 @@ namespace CADGS_Setup
                     int idx = listView1.CheckedIndices[i];
 
                     // 항목 선택 확인
-                    ListView.SelectedListViewItemCollection sI = listView1.SelectedItems;
+                    ListViewItem[] sI = { listView1.Items[idx] };
                     foreach (ListViewItem eachItem in sI)
                     {
                         string license_ = eachItem.SubItems[1].Text; // 선택한 행의 2번째 sub item text값                       
@@ -326,7 +326,7 @@ namespace CADGS_Setup
                     int idx = listView1.CheckedIndices[i];
 
                     // 항목 선택 확인
-                    ListView.SelectedListViewItemCollection sI = listView1.SelectedItems;
+                    ListViewItem[] sI = { listView1.Items[idx] };
                     foreach (var aa in sI)
                     {
                         string license_ = ((ListViewItem)aa).SubItems[1].Text; // 선택한 행의 2번째 sub item text값                       

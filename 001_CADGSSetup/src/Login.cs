@@ -99,7 +99,7 @@ namespace CADGS_Setup
                         //사용자가 없으므로 저장한다
                         string[] str = FSMain.FName.Split(new string[] { "_" }, StringSplitOptions.None);
 
-                        Task<bool> ret = await Task.WhenAny(FSMain.save_user(email, passwd, str[0], str[1], str[2], str[4], str[4]));
+                        Task<bool> ret = await Task.WhenAny(FSMain.save_user(email, passwd, str[0], str[1], str[2], str[3], str[3]));
                         Util.Delay(1000);
                         if (ret.Result)
                         {
@@ -246,6 +246,7 @@ namespace CADGS_Setup
                             Util.InfoMsg("알림", "기한이 종료되었읍니다(AutoPlot)!\n일부기능이 제한되오니 구매후 사용바랍니다.\n 문의전화(000-000-0000) \n");
                             isdo = false;
                             Application.Exit();
+                            return isdo;
                         }
                         if (FSMain.dayr <= 30) {
                             isdo = true;
@@ -280,9 +281,10 @@ namespace CADGS_Setup
                         {
                             Util.InfoMsg("알림", "기한이 종료되었읍니다(AutoPlot)!\n일부기능이 제한되오니 구매후 사용바랍니다.\n 문의전화(000-000-0000) \n");
                             isdo = false;
+                            return isdo;
                         }
+                        isdo = true;
                         if (FSMain.dayr <= 30) {
-                            isdo = true;
                             Util.InfoMsg("", $"{FSMain.FName2} 님 \n {FSMain.dayr.ToString()} 일 남았읍니다(AutoPlot)!\n 문의전화(000 - 000 - 0000)");
                         }
 
