@@ -180,6 +180,7 @@ namespace fendania
                 }
                 dbconn.ExePath = rt.RegReadUser("fendania", "path");
                 dbconn.UpdateExePath = rt.RegReadUser("fendania", "updatepath");
+                dbconn.DWGPath = dbconn.UpdateExePath + "DWG\\";
 
                 string s_nowdt = DateTime.Now.ToString("yyyy-MM-dd");
                 BuildMenuCUI_ap menu = new BuildMenuCUI_ap();
