@@ -75,12 +75,11 @@ namespace CADGS_Setup
                 string script = File.Exists(PrgDirFile) ? File.ReadAllText(PrgDirFile, Encoding.Default) : "";
                 if (!script.Contains(dllname))
                 {
-                    if (script.Trim().Length < 1) script = ";; start-up\n";
-                    if (!script.EndsWith("\n")) script += "\n";
+                    string add = script.Trim().Length < 1 ? ";; start-up\n" : script.EndsWith("\n") ? "" : "\n";
                     string dll = (AppDir + dllname + ".dll").Replace('\\', '/');
-                    script += $"(command \"_.netload\" \"{dll}\")\n(command \"{cadCommand}\")\n";
+                    add += $"(command \"_.netload\" \"{dll}\")\n(command \"{cadCommand}\")\n";
                     Directory.CreateDirectory(PrgDir2);
-                    File.WriteAllText(PrgDirFile, script, Encoding.Default);
+                    File.AppendAllText(PrgDirFile, add);
                 }
 
                 // 프로파일 TRUSTEDPATHS 에 설치폴더 추가
