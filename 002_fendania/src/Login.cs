@@ -180,7 +180,7 @@ namespace fendania
                 }
                 dbconn.ExePath = rt.RegReadUser("fendania", "path");
                 dbconn.UpdateExePath = rt.RegReadUser("fendania", "updatepath");
-                dbconn.DWGPath = dbconn.UpdateExePath + "DWG\\";
+                dbconn.DWGPath = dbconn.ExePath + "DWG\\";
 
                 string s_nowdt = DateTime.Now.ToString("yyyy-MM-dd");
                 BuildMenuCUI_ap menu = new BuildMenuCUI_ap();
