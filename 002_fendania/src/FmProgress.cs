@@ -30,15 +30,15 @@ namespace fendania
             lblText = new Label();
             SuspendLayout();
 
-            lblTitle.Location = new Point(12, 9);
+            lblTitle.Location = new System.Drawing.Point(12, 9);
             lblTitle.Size = new Size(320, 20);
 
-            progressBar1.Location = new Point(12, 32);
+            progressBar1.Location = new System.Drawing.Point(12, 32);
             progressBar1.Size = new Size(320, 20);
             progressBar1.Minimum = 0;
             progressBar1.Maximum = 0;
 
-            lblText.Location = new Point(12, 58);
+            lblText.Location = new System.Drawing.Point(12, 58);
             lblText.Size = new Size(320, 20);
             lblText.TextAlign = ContentAlignment.MiddleRight;
 

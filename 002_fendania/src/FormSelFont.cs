@@ -43,32 +43,32 @@ namespace fendania
 
             rbStyle.Name = "rbStyle";
             rbStyle.Text = "문자 스타일 지정 (선택 영역의 문자)";
-            rbStyle.Location = new Point(12, 12);
+            rbStyle.Location = new System.Drawing.Point(12, 12);
             rbStyle.Size = new Size(300, 22);
             rbStyle.Checked = true;
 
             comStyle.Name = "comStyle";
-            comStyle.Location = new Point(30, 38);
+            comStyle.Location = new System.Drawing.Point(30, 38);
             comStyle.Size = new Size(282, 22);
 
             rbFont.Name = "rbFont";
             rbFont.Text = "글꼴 변경 (모든 문자 스타일)";
-            rbFont.Location = new Point(12, 70);
+            rbFont.Location = new System.Drawing.Point(12, 70);
             rbFont.Size = new Size(300, 22);
 
             comFont.Name = "comFont";
-            comFont.Location = new Point(30, 96);
+            comFont.Location = new System.Drawing.Point(30, 96);
             comFont.Size = new Size(282, 22);
 
             btnOk.Name = "btnOk";
             btnOk.Text = "확인";
-            btnOk.Location = new Point(156, 132);
+            btnOk.Location = new System.Drawing.Point(156, 132);
             btnOk.Size = new Size(75, 26);
             btnOk.Click += new EventHandler(btnOk_Click);
 
             btnCancel.Name = "btnCancel";
             btnCancel.Text = "취소";
-            btnCancel.Location = new Point(237, 132);
+            btnCancel.Location = new System.Drawing.Point(237, 132);
             btnCancel.Size = new Size(75, 26);
             btnCancel.DialogResult = DialogResult.Cancel;
 

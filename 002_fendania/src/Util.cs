@@ -423,15 +423,16 @@ namespace fendania
             return n;
         }
 
-        // 폴더 아래 하위폴더 (dwg, pdf) 생성, folder 는 끝에 구분자 포함
+        // 폴더 아래 하위폴더 (dwg, pdf) 생성, folder 는 끝에 구분자 포함 (역슬래시도 구분자)
         public static void CreateDir_busi_single(string folder, string sub)
         {
-            Directory.CreateDirectory(folder + sub);
+            CreateDirM(folder + sub);
         }
 
-        // 폴더가 없으면 생성
+        // 폴더가 없으면 생성 (역슬래시도 구분자, Windows 와 같게)
         public static void CreateDirM(string path)
         {
+            path = path.Replace('\\', Path.DirectorySeparatorChar);
             if (path.Length > 0 && !Directory.Exists(path))
                 Directory.CreateDirectory(path);
         }
