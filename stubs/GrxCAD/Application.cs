@@ -22,7 +22,7 @@ namespace GrxCAD.ApplicationServices
         static readonly Dictionary<string, object> vars = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
         {
             ["UNDOCTL"] = (short)21, ["MENUNAME"] = "gcad", ["CMDECHO"] = (short)1, ["FILEDIA"] = (short)1, ["BACKGROUNDPLOT"] = (short)2,
-            ["DIMBLK"] = "", ["ORTHOMODE"] = (short)0, ["SNAPMODE"] = (short)0, ["OSMODE"] = (short)4133,
+            ["DIMBLK"] = "", ["ACADVER"] = "1.0", ["ORTHOMODE"] = (short)0, ["SNAPMODE"] = (short)0, ["OSMODE"] = (short)4133,
         };
 
         static Database Db => HostApplicationServices.WorkingDatabase;
@@ -56,7 +56,7 @@ namespace GrxCAD.ApplicationServices
                 case "TEXTSTYLE": Db.Textstyle = Table<TextStyleTable>(Db.TextStyleTableId)[(string)v]; return;
                 case "DIMTXSTY": ((DimStyleTableRecord)Db.Dimstyle.Object).Dimtxsty = Table<TextStyleTable>(Db.TextStyleTableId)[(string)v]; return;
                 case "CTAB": LayoutManager.Current.CurrentLayout = (string)v; return;
-                case "DWGNAME": case "DWGPREFIX": throw new GrxCAD.Runtime.Exception("eInvalidInput: read-only " + name);
+                case "DWGNAME": case "DWGPREFIX": case "ACADVER": throw new GrxCAD.Runtime.Exception("eInvalidInput: read-only " + name);
             }
             vars[name] = v;
         }

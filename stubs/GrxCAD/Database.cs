@@ -235,16 +235,16 @@ namespace GrxCAD.DatabaseServices
         /// <summary>Reads a drawing in the stand-in's text format (see DwgFile) into this database.</summary>
         public void ReadDwgFile(string fileName, FileOpenMode mode, bool allowCPConversion, string password)
         {
-            if (!File.Exists(fileName)) throw new GrxCAD.Runtime.Exception("eFileNotFound: " + fileName);
+            if (!File.Exists(DwgFile.Local(fileName))) throw new GrxCAD.Runtime.Exception("eFileNotFound: " + fileName);
             BuildDefault();
             DwgFile.Read(this, fileName);
-            Filename = Path.GetFullPath(fileName);
+            Filename = Path.GetFullPath(DwgFile.Local(fileName));
         }
 
         public void SaveAs(string fileName, DwgVersion version)
         {
             DwgFile.Write(this, fileName);
-            Filename = Path.GetFullPath(fileName);
+            Filename = Path.GetFullPath(DwgFile.Local(fileName));
         }
 
         /// <summary>Defines (or redefines) block blockName from the model space of dataBase.</summary>
@@ -418,6 +418,7 @@ namespace GrxCAD.DatabaseServices
         /// <summary>Finds a file as given, or beside the drawing.</summary>
         public string FindFile(string fileName, Database database, FindFileHint hint)
         {
+            fileName = DwgFile.Local(fileName);
             if (File.Exists(fileName)) return Path.GetFullPath(fileName);
             var dir = Path.GetDirectoryName(database?.Filename ?? "");
             var p = string.IsNullOrEmpty(dir) ? null : Path.Combine(dir, Path.GetFileName(fileName));

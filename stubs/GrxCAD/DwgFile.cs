@@ -30,6 +30,9 @@ namespace GrxCAD.DatabaseServices
         };
         const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
+        /// <summary>A path as this machine writes it (the plug-in joins paths with backslashes).</summary>
+        internal static string Local(string path) => Path.DirectorySeparatorChar == '/' ? path.Replace('\\', '/') : path;
+
         internal static Point3d ParsePoint(string s)
         {
             var n = s.Split(',').Select(x => double.Parse(x.Trim(), CultureInfo.InvariantCulture)).ToArray();
@@ -76,7 +79,7 @@ namespace GrxCAD.DatabaseServices
 
         internal static void Read(Database db, string path)
         {
-            var lines = File.ReadAllLines(path, Encoding.UTF8);
+            var lines = File.ReadAllLines(Local(path), Encoding.UTF8);
             if (lines.Length == 0 || lines[0].Trim() != Header) throw new GrxCAD.Runtime.Exception("eBadDwgHeader: " + path);
             var bt = db.Table<BlockTable>(db.BlockTableId);
             var owner = db.ModelSpace;
@@ -164,7 +167,7 @@ namespace GrxCAD.DatabaseServices
                 if (!b.IsFromExternalReference) foreach (var e in b.Entities) Record(w, e);
                 if (!b.IsLayout) w.Append("ENDBLOCK\n");
             }
-            File.WriteAllText(path, w.ToString(), new UTF8Encoding(false));
+            File.WriteAllText(Local(path), w.ToString(), new UTF8Encoding(false));
         }
 
         static void Record(StringBuilder w, DBObject o) => w.Append(kinds.First(k => k.Value == o.GetType()).Key + Fields(o) + "\n");

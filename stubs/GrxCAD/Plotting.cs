@@ -230,7 +230,7 @@ namespace GrxCAD.PlottingServices
         public void EndDocument(object parameters)
         {
             var s = Settings;
-            var path = toFile ? fileName : Spool(s.PlotConfigurationName);
+            var path = toFile ? DwgFile.Local(fileName) : Spool(s.PlotConfigurationName);
             Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
             File.WriteAllBytes(path, Pdf(pages));
             pages.Clear();
@@ -245,7 +245,7 @@ namespace GrxCAD.PlottingServices
         string Spool(string device)
         {
             var dir = Path.Combine(PlotFactory.SpoolFolder, string.Concat(device.Select(c => Path.GetInvalidFileNameChars().Contains(c) ? '_' : c)));
-            var name = Path.GetFileNameWithoutExtension(docName ?? "plot");
+            var name = Path.GetFileNameWithoutExtension(DwgFile.Local(docName ?? "plot"));
             for (int i = 1; ; i++) { var p = Path.Combine(dir, name + "-" + i + ".pdf"); if (!File.Exists(p)) return p; }
         }
 

@@ -73,7 +73,8 @@ namespace GrxCAD.DatabaseServices
         public Database GetXrefDatabase(bool includeUnresolved)
         {
             if (!IsFromExternalReference) return null;
-            var path = Path.IsPathRooted(PathName) ? PathName : Path.Combine(Path.GetDirectoryName(Database.Filename) ?? "", PathName);
+            var path = DwgFile.Local(PathName);
+            if (!Path.IsPathRooted(path)) path = Path.Combine(Path.GetDirectoryName(Database.Filename) ?? "", path);
             if (!File.Exists(path)) return null;
             var db = new Database(false, true);
             db.ReadDwgFile(path, FileOpenMode.OpenForReadAndAllShare, true, "");
