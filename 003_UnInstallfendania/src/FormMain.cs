@@ -30,6 +30,7 @@ namespace UnInstallfendania
         List<string> MsgTxt = new List<string>();
         RegisterTool rt = new RegisterTool();
         string nowdt = "";
+        string TRUSTEDPATHVar = "";
         #endregion
 
         #region 초기화 및 로드
@@ -59,9 +60,17 @@ namespace UnInstallfendania
                 PrgDir = rt.RegReadUser(dllname, "PrgDir");
                 PrgDir2 = rt.RegReadUser(dllname, "PrgDir2");
                 PrgDir3 = rt.RegReadUser(dllname, "PrgDir3");
+                AppDir = rt.RegReadUser(dllname, "path");
+
+                // With no recorded install paths, stop before any file or registry is touched.
+                if (PrgDir.Length < 1 || PrgDir2.Length < 1)
+                {
+                    MessageBox.Show("제거할자료 없음!");
+                    return;
+                }
 
                 // This value names the registry key that holds the CAD's TRUSTEDPATHS list.
-                string TRUSTEDPATHVar = rt.RegReadUser(@dllname, "TRUSTEDPATHS");
+                TRUSTEDPATHVar = rt.RegReadUser(@dllname, "TRUSTEDPATHS");
                 Variables = rt.RegReadUser(TRUSTEDPATHVar, "TRUSTEDPATHS");
 
                 // The entry and its leading separator go first. The bare form then catches an
@@ -69,13 +78,6 @@ namespace UnInstallfendania
                 // ";C:\a".
                 Variables = Variables.Replace(";" + PrgDir3, "");
                 Variables = Variables.Replace(@PrgDir3, "");
-               
-                // With no recorded install paths, stop before any file or registry is touched.
-                if (PrgDir.Length < 1 || PrgDir2.Length < 1)
-                {
-                    MessageBox.Show("제거할자료 없음!");
-                    return;
-                }
 
                 if (System.IO.File.Exists(DocDir))
                 {
@@ -164,11 +166,10 @@ namespace UnInstallfendania
                 }
 
                 //일반경로 지우기
-                Variables = rt.RegReadUser(@"Autodesk\AutoCAD\" + CurVer + @"\" + ffCurVer + @"\Profiles\" + Profiles + @"\Variables", "TRUSTEDPATHS");
                 Variables = Variables.Replace(";" + AppDir, "");
                 // Collapses the gap left by a removed middle entry, e.g. "a;;b" becomes "a;b".
                 Variables = Variables.Replace(";;", ";");
-                rt.WriteUserReg(@"Autodesk\AutoCAD\" + CurVer + @"\" + ffCurVer + @"\Profiles\" + Profiles + @"\Variables", "TRUSTEDPATHS", Variables);
+                rt.WriteUserReg(TRUSTEDPATHVar, "TRUSTEDPATHS", Variables);
 
                 
 
