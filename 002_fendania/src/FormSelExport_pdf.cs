@@ -9,7 +9,6 @@ using GrxCAD.DatabaseServices;
 using GrxCAD.Geometry;
 using GrxCAD.EditorInput;
 using Microsoft.WindowsAPICodePack.Dialogs;
-using Point = System.Drawing.Point;
 
 namespace fendania
 {

@@ -11,5 +11,6 @@ namespace fendania
         {
             this.X = X; this.Y = Y;
         }
+        public static implicit operator System.Drawing.Point(Point p) => new System.Drawing.Point((int)p.X, (int)p.Y);
     }
 }
