@@ -74,7 +74,7 @@ namespace cadhost
                     else Application.HostCommands.Add(text);
                 }
             }
-            finally { Console.SetOut(old); }
+            finally { Console.SetOut(old); this.answers.Clear(); }
             return log.ToString();
         }
 

@@ -93,7 +93,7 @@ namespace GrxCAD.DatabaseServices
             ["None"] = new List<string>(),
             ["DWG to PDF.pc3"] = new List<string> { "ISO_full_bleed_A4_(297.00_x_210.00_MM)", "ISO_full_bleed_A3_(420.00_x_297.00_MM)", "ISO_full_bleed_A2_(594.00_x_420.00_MM)", "ISO_full_bleed_A1_(841.00_x_594.00_MM)" },
             ["ALNONO DWG To PDF.pc3"] = new List<string> { "UserDefinedMetric (420.00 x 297.00MM)_1", "ISO_full_bleed_A4_(297.00_x_210.00_MM)", "ISO_full_bleed_A3_(420.00_x_297.00_MM)" },
-            ["Default Windows System Printer.pc3"] = new List<string> { "A4", "A3" },
+            ["Default Windows System Printer.pc3"] = new List<string> { "A4_(297.00_x_210.00_MM)", "A3_(420.00_x_297.00_MM)" },
         };
 
         /// <summary>The plot style tables on offer.</summary>
@@ -104,9 +104,7 @@ namespace GrxCAD.DatabaseServices
         internal static Point2d Size(string media)
         {
             var m = Regex.Match((media ?? "").Replace('_', ' '), @"\((\d+(?:\.\d*)?)\s*x\s*(\d+(?:\.\d*)?)");
-            if (m.Success) return new Point2d(double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture), double.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture));
-            var a = Regex.Match(media ?? "", @"^A(\d)$");
-            return a.Success ? new Point2d(Math.Round(1189 / Math.Pow(2, (int.Parse(a.Groups[1].Value) + 1) / 2.0)), Math.Round(841 / Math.Pow(2, int.Parse(a.Groups[1].Value) / 2.0))) : new Point2d(0, 0);
+            return m.Success ? new Point2d(double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture), double.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture)) : new Point2d(0, 0);
         }
 
         public StringCollection GetPlotDeviceList() { var c = new StringCollection(); c.AddRange(Devices.Keys.ToArray()); return c; }
