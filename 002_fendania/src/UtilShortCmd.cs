@@ -119,10 +119,9 @@ namespace fendania
 
                 if (div1.Length > 0 && div2.Length > 0)
                 {
-                    // The zero test is copied from division, so subtracting 0 gives no result.
-                    if (Util.ConvDou(div2) != 0)
+                    if (double.TryParse(div2, out double d2))
                     {
-                        double dcal = Convert.ToDouble(div1) - Convert.ToDouble(div2);
+                        double dcal = Convert.ToDouble(div1) - d2;
 
                         text = String.Format("{0:F" + i_sosu.ToString() + "}", dcal);
                         Insert_text_Point(acDoc, "\n삽입점 클릭:", text);
@@ -196,17 +195,11 @@ namespace fendania
                 List<string> listout = com.FilterGetSelectionSet_Text(doc, db, ed, "CornerX", "시작점", "종료점");
                 if (listout.Count < 1) return;
 
-                double dcal = 0;
+                double dcal = 1;
                 for (int i = 0; i < listout.Count; i++)
                 {
                     string div = Regex.Replace(listout[i], "[^,.0-9]", "");
-                    if (div.Length > 0 && Util.ConvDou(div) != 0)
-                    {
-                        // The first item seeds the product. If it is zero or unreadable, dcal
-                        // stays 0 and every later multiply keeps it 0.
-                        if (i < 1) dcal = Convert.ToDouble(div);
-                        else dcal *= Convert.ToDouble(div);
-                    }
+                    if (double.TryParse(div, out double v)) dcal *= v;
                 }
                 text = String.Format("{0:F" + i_sosu.ToString() + "}", dcal);
                 Insert_text_Point(doc, "\n삽입점 클릭:", text);
@@ -585,8 +578,9 @@ namespace fendania
                     for (int i = 0; i < Line1.Count; i++)
                     {
                         // minL and the chosen pair are reset for each i, so every line pairs with
-                        // at most one later line, the one with the smallest gap. A line can still
-                        // show up in several pairs if earlier lines pick it too.
+                        // at most one later line, the one with the smallest gap. A line already
+                        // picked by an earlier line is passed over.
+                        if (Line3.Contains(Line1[i])) continue;
                         minL = 1000000;
                         selecti = -1;
                         selectj = -1;
@@ -594,6 +588,7 @@ namespace fendania
                         // once.
                         for (int j = i + 1; j < Line1.Count; j++)
                         {
+                            if (Line3.Contains(Line1[j])) continue;
                             distance = Util.GetDistance_Line(Line1[i], Line1[j], ref fpoint, ref spoint);
                             distance2 = Util.GetDistance_Line_Max(Line1[i], Line1[j], ref fpoint, ref spoint);
                             // Two lines count as collinear and apart when their lengths plus the
