@@ -39,7 +39,8 @@ namespace GrxCAD.DatabaseServices
 
     public abstract class Entity : DBObject
     {
-        public string Layer { get; set; } = "0";
+        public string Layer { get => layer ?? "0"; set => layer = value; }
+        internal string layer; // none set: AppendEntity gives the current layer (CLAYER)
         public int ColorIndex { get; set; } = 256;
         public Color Color { get => Color.FromColorIndex(ColorMethod.ByAci, (short)ColorIndex); set => ColorIndex = value.ColorIndex; }
         public string Linetype { get; set; } = "ByLayer";
@@ -88,6 +89,7 @@ namespace GrxCAD.DatabaseServices
         {
             var c = (Entity)Copy();
             c.ObjectId = c.OwnerId = ObjectId.Null;
+            c.layer = Layer;
             c.Hyperlinks = new HyperLinkCollection(Hyperlinks);
             c.AfterCopy();
             return c;

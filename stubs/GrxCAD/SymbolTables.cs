@@ -64,6 +64,7 @@ namespace GrxCAD.DatabaseServices
         public ObjectId AppendEntity(Entity entity)
         {
             Database.TransactionManager.Touch(this);
+            if (entity.layer == null) entity.layer = (Database.Clayer.Object as LayerTableRecord)?.Name;
             var id = Database.Add(entity, ObjectId);
             ids.Add(id);
             return id;
