@@ -85,6 +85,8 @@ namespace GrxCAD.DatabaseServices
             }
         }
 
+        public Extents3d GeometricExtents => Bounds ?? throw new GrxCAD.Runtime.Exception("eInvalidExtents");
+
         internal Entity CopyEntity()
         {
             var c = (Entity)Copy();
