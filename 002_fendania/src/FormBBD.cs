@@ -102,6 +102,7 @@ namespace fendania
 
             Controls.AddRange(new Control[] { dds_gr, groupBox1, btnOk, btnCancel });
             ClientSize = new System.Drawing.Size(484, 226);
+            AcceptButton = btnOk;
             KeyPreview = true;
             Name = "FormBBD";
             StartPosition = FormStartPosition.CenterScreen;
