@@ -31,7 +31,6 @@ namespace GrxCAD.DatabaseServices
         public Database Database { get; }
         public Handle Handle { get; }
         public bool IsNull => Database == null;
-        public bool IsValid => Object != null;
         public bool IsErased => Object?.IsErased ?? false;
         public RXClass ObjectClass => Object?.RXClass;
         internal DBObject Object => Database != null && Database.objects.TryGetValue(Handle.Value, out var o) ? o : null;
@@ -93,9 +92,7 @@ namespace GrxCAD.DatabaseServices
         internal virtual string[] Keys => new string[0];
 
         public void UpgradeOpen() { }
-        public void DowngradeOpen() { }
-        public void Erase() => Erase(true);
-        public void Erase(bool erasing) { Database?.TransactionManager.Touch(this); IsErased = erasing; }
+        public void Erase() { Database?.TransactionManager.Touch(this); IsErased = true; }
 
         public ResultBuffer XData
         {
@@ -229,7 +226,7 @@ namespace GrxCAD.DatabaseServices
 
         internal void Remove(DBObject o) { objects.Remove(o.Handle.Value); o.ObjectId = ObjectId.Null; }
 
-        public ObjectId GetObjectId(bool createIfNotFound, Handle objHandle, int identifier) =>
+        internal ObjectId GetObjectId(Handle objHandle) =>
             objects.ContainsKey(objHandle.Value) ? new ObjectId(this, objHandle.Value) : ObjectId.Null;
 
         /// <summary>Reads a drawing in the stand-in's text format (see DwgFile) into this database.</summary>
@@ -380,8 +377,7 @@ namespace GrxCAD.DatabaseServices
         readonly Database db;
         readonly List<Transaction> open = new List<Transaction>();
         internal TransactionManager(Database db) { this.db = db; }
-        public Transaction TopTransaction => open.LastOrDefault();
-        public int NumberOfActiveTransactions => open.Count;
+        internal Transaction TopTransaction => open.LastOrDefault();
 
         public Transaction StartTransaction()
         {

@@ -323,7 +323,6 @@ namespace GrxCAD.EditorInput
 
         public PromptSelectionResult SelectAll(SelectionFilter filter = null) => Result(Candidates(false), filter, false);
         public PromptSelectionResult SelectWindow(Point3d pt1, Point3d pt2, SelectionFilter filter = null) => Result(Region(Rect(pt1, pt2), false, filter), null, false);
-        public PromptSelectionResult SelectCrossingWindow(Point3d pt1, Point3d pt2, SelectionFilter filter = null) => Result(Region(Rect(pt1, pt2), true, filter), null, false);
         public PromptSelectionResult SelectWindowPolygon(Point3dCollection polygon, SelectionFilter filter = null) => Result(Region(polygon.Cast<Point3d>().ToList(), false, filter), null, false);
         public PromptSelectionResult SelectCrossingPolygon(Point3dCollection polygon, SelectionFilter filter = null) => Result(Region(polygon.Cast<Point3d>().ToList(), true, filter), null, false);
 
@@ -402,7 +401,7 @@ namespace GrxCAD.EditorInput
             if (!TryPoint(s, out pt))
             {
                 if (!long.TryParse(s, NumberStyles.HexNumber, null, out var h)) return null;
-                var o = doc.Database.GetObjectId(false, new Handle(h), 0).Object as Entity;
+                var o = doc.Database.GetObjectId(new Handle(h)).Object as Entity;
                 return o == null || o.IsErased ? null : o;
             }
             var p = pt;

@@ -175,10 +175,8 @@ namespace GrxCAD.DatabaseServices
         internal override string[] Keys => base.Keys.Concat(new[] { "Closed", "Elevation", "Thickness", "Vertices" }).ToArray();
 
         public void AddVertexAt(int index, Point2d pt, double bulge, double startWidth, double endWidth) { pts.Insert(index, pt); bulges.Insert(index, bulge); }
-        public void RemoveVertexAt(int index) { pts.RemoveAt(index); bulges.RemoveAt(index); }
         public Point2d GetPoint2dAt(int index) => pts[index];
         public Point3d GetPoint3dAt(int value) => new Point3d(pts[value].X, pts[value].Y, Elevation);
-        public double GetBulgeAt(int index) => bulges[index];
 
         IEnumerable<(Point3d a, Point3d b, double bulge)> Segments =>
             Enumerable.Range(0, Closed ? pts.Count : Math.Max(0, pts.Count - 1)).Select(i => (GetPoint3dAt(i), GetPoint3dAt((i + 1) % pts.Count), bulges[i]));

@@ -22,7 +22,6 @@ namespace GrxCAD.Geometry
         public double X { get; }
         public double Y { get; }
         public double Z { get; }
-        public static Vector3d XAxis => new Vector3d(1, 0, 0);
         public static Vector3d ZAxis => new Vector3d(0, 0, 1);
         public double Length => Math.Sqrt(X * X + Y * Y + Z * Z);
         public Vector3d GetNormal() { double l = Length; return l == 0 ? this : new Vector3d(X / l, Y / l, Z / l); }
@@ -81,7 +80,6 @@ namespace GrxCAD.Geometry
 
         public static Matrix3d Displacement(Vector3d v) => new Matrix3d(new double[] { 1, 0, 0, v.X, 0, 1, 0, v.Y, 0, 0, 1, v.Z, 0, 0, 0, 1 });
 
-        public static Matrix3d Scaling(double s, Point3d c) => Displacement(c - Point3d.Origin) * Diagonal(s, s, s) * Displacement(Point3d.Origin - c);
         internal static Matrix3d Diagonal(double x, double y, double z) => new Matrix3d(new double[] { x, 0, 0, 0, 0, y, 0, 0, 0, 0, z, 0, 0, 0, 0, 1 });
 
         public static Matrix3d Rotation(double angle, Vector3d axis, Point3d center)
@@ -188,7 +186,6 @@ namespace GrxCAD.Geometry
         public int Count => list.Count;
         public Point3d this[int index] => list[index];
         public int Add(Point3d value) { list.Add(value); return list.Count - 1; }
-        public void Clear() => list.Clear();
         public IEnumerator GetEnumerator() => list.GetEnumerator();
     }
 }

@@ -155,7 +155,7 @@ namespace GrxCAD.PlottingServices
         public ObjectId Layout { get; set; }
         public PlotSettings OverrideSettings { get; set; }
         /// <summary>The settings the plot will use, set by PlotInfoValidator.Validate.</summary>
-        public PlotSettings ValidatedSettings { get; internal set; }
+        internal PlotSettings ValidatedSettings { get; set; }
     }
 
     public class PlotInfoValidator : RXObject

@@ -56,7 +56,7 @@ namespace GrxCAD.DatabaseServices
 
         public Point3d Origin { get; set; }
         public ObjectId LayoutId { get; internal set; }
-        public bool IsLayout => !LayoutId.IsNull;
+        internal bool IsLayout => !LayoutId.IsNull;
         /// <summary>The drawing file an external reference points at (null for a plain block).</summary>
         public string PathName { get; set; }
         public bool IsFromExternalReference => !string.IsNullOrEmpty(PathName);
