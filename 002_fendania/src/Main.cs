@@ -125,7 +125,7 @@ namespace fendania
         [CommandMethod("ap_help")]
         public void m_ap_help()
         {
-            Process.Start("chrome.exe", "https://docs.example/fendania /fendania help.pdf#page=1");
+            Process.Start("chrome.exe", "\"https://docs.example/fendania /fendania help.pdf#page=1\"");
         }
         /// <summary>
         /// Not gated by the licence check.
