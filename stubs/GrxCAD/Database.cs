@@ -234,8 +234,8 @@ namespace GrxCAD.DatabaseServices
         {
             if (!File.Exists(DwgFile.Local(fileName))) throw new GrxCAD.Runtime.Exception("eFileNotFound: " + fileName);
             BuildDefault();
-            DwgFile.Read(this, fileName);
             Filename = Path.GetFullPath(DwgFile.Local(fileName));
+            DwgFile.Read(this, fileName);
         }
 
         public void SaveAs(string fileName, DwgVersion version)

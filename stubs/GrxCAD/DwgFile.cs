@@ -2,8 +2,9 @@
 // The stand-in's own drawing file format (files keep the .dwg name), plain UTF-8 text:
 //   first line "GRXCAD DRAWING 1", then one record per line: KIND, then TAB-separated key=value fields
 //   (\t \n \\ escaped; points "x,y[,z]"). Tables: LAYER, LTYPE, STYLE, DIMSTYLE, APPID; BLOCK ... ENDBLOCK holds a block
-//   definition (Path= makes it an external reference); SPACE Name=*Paper_Space switches space; VAR Name= Value= sets
-//   the current layer (CLAYER), layout (CTAB) or insertion base point (INSBASE). Entities: LINE, LWPOLYLINE (Vertices=x,y,bulge;...), POLYLINE2D,
+//   definition (PathName=file makes it an external reference); SPACE Name=*Paper_Space switches space; VAR Name= Value= sets
+//   the current layer (CLAYER), text style (TEXTSTYLE), dimension style (DIMSTYLE), layout (CTAB) or insertion base
+//   point (INSBASE). Entities: LINE, LWPOLYLINE (Vertices=x,y,bulge;...), POLYLINE2D,
 //   POLYLINE3D (Vertices=x,y,z;...), CIRCLE, ARC, TEXT, MTEXT, INSERT (Block=name), DIMROTATED, DIMALIGNED; each may
 //   carry Handle=hex (else the next free handle), Layer=, ColorIndex=, ... (the entity's own property names).
 using System;
@@ -45,9 +46,10 @@ namespace GrxCAD.DatabaseServices
             var b = new StringBuilder();
             for (int i = 0; i < s.Length; i++)
             {
-                if (s[i] != '\\' || i + 1 == s.Length) { b.Append(s[i]); continue; }
-                char c = s[++i];
-                b.Append(c == 't' ? '\t' : c == 'n' ? '\n' : c == 'r' ? '\r' : c);
+                int k = i + 1 < s.Length && s[i] == '\\' ? "\\tnr".IndexOf(s[i + 1]) : -1;
+                if (k < 0) { b.Append(s[i]); continue; }
+                b.Append("\\\t\n\r"[k]);
+                i++;
             }
             return b.ToString();
         }
@@ -140,6 +142,10 @@ namespace GrxCAD.DatabaseServices
             if (vars.TryGetValue("CLAYER", out var cl) && lt.Has(cl)) db.Clayer = lt[cl];
             if (vars.TryGetValue("CTAB", out var ct) && db.layouts.ContainsKey(ct)) db.currentLayout = ct;
             if (vars.TryGetValue("INSBASE", out var ib)) db.Insbase = ParsePoint(ib);
+            var st = db.Table<TextStyleTable>(db.TextStyleTableId);
+            if (vars.TryGetValue("TEXTSTYLE", out var ts) && st.Has(ts)) db.Textstyle = st[ts];
+            var ds = db.Table<DimStyleTable>(db.DimStyleTableId);
+            if (vars.TryGetValue("DIMSTYLE", out var dn) && ds.Has(dn)) db.Dimstyle = ds[dn];
         }
 
         static void Set(DBObject o, Dictionary<string, string> kv)
@@ -158,6 +164,8 @@ namespace GrxCAD.DatabaseServices
             w.Append("VAR\tName=CLAYER\tValue=" + Esc(((SymbolTableRecord)db.Clayer.Object).Name) + "\n");
             w.Append("VAR\tName=CTAB\tValue=" + Esc(db.currentLayout) + "\n");
             w.Append("VAR\tName=INSBASE\tValue=" + Format(db.Insbase) + "\n");
+            w.Append("VAR\tName=TEXTSTYLE\tValue=" + Esc(((SymbolTableRecord)db.Textstyle.Object).Name) + "\n");
+            w.Append("VAR\tName=DIMSTYLE\tValue=" + Esc(((SymbolTableRecord)db.Dimstyle.Object).Name) + "\n");
             foreach (var t in db.objects.Values.OfType<SymbolTable>().Where(t => !(t is BlockTable)))
                 foreach (var r in t.Records) Record(w, r);
             var bt = db.Table<BlockTable>(db.BlockTableId);
