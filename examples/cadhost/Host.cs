@@ -102,6 +102,7 @@ namespace cadhost
             public override void Write(string value) { a.Write(value); b?.Write(value); b?.Flush(); }
         }
 
+        [STAThread]
         static int Main(string[] args)
         {
             var h = Start(args.Length > 0 ? args[0] : null);
