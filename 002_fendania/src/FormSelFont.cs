@@ -96,7 +96,7 @@ namespace fendania
                 tr.Commit();
             }
             foreach (FontFamily ff in FontFamily.Families)
-                comFont.Items.Add(ff.Name);
+                if (!comFont.Items.Contains(ff.Name)) comFont.Items.Add(ff.Name);
 
             if (comStyle.Items.Count > 0) comStyle.SelectedIndex = 0;
             if (comFont.Items.Count > 0) comFont.SelectedIndex = 0;

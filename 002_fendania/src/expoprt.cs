@@ -1987,7 +1987,6 @@ namespace fendania
 
                             if (text != null)
                             {
-                                text.SetDatabaseDefaults();
 
                                 TextStyleTable tst = tr.GetObject(doc.Database.TextStyleTableId, OpenMode.ForWrite) as TextStyleTable;
 
@@ -2010,7 +2009,6 @@ namespace fendania
 
                             if (mtext != null)
                             {
-                                mtext.SetDatabaseDefaults();
 
                                 TextStyleTable tst = tr.GetObject(doc.Database.TextStyleTableId, OpenMode.ForWrite) as TextStyleTable;
 
