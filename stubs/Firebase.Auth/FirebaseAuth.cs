@@ -9,19 +9,13 @@ namespace Firebase.Auth
     {
         public FirebaseConfig(string apiKey)
         {
-            ApiKey = apiKey;
         }
-
-        public string ApiKey { get; }
     }
 
     public class FirebaseAuthProvider
     {
-        private readonly FirebaseConfig config;
-
         public FirebaseAuthProvider(FirebaseConfig config)
         {
-            this.config = config;
         }
 
         public Task<FirebaseAuthLink> SignInWithEmailAndPasswordAsync(string email, string password)
@@ -56,7 +50,6 @@ namespace Firebase.Auth
     public class User
     {
         public string LocalId { get; internal set; }
-        public string Email { get; internal set; }
         public string DisplayName { get; internal set; }
         public string PhotoUrl { get; internal set; }
         public bool IsEmailVerified { get; internal set; }

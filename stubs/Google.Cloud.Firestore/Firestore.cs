@@ -67,7 +67,7 @@ namespace Google.Cloud.Firestore
             Path = path;
         }
 
-        public string Path { get; }
+        internal string Path { get; }
 
         public DocumentReference Document(string id)
         {
@@ -98,8 +98,7 @@ namespace Google.Cloud.Firestore
             Path = path;
         }
 
-        public string Path { get; }
-        public string Id => Path.Substring(Path.LastIndexOf('/') + 1);
+        internal string Path { get; }
 
         public CollectionReference Collection(string id)
         {
@@ -167,11 +166,9 @@ namespace Google.Cloud.Firestore
 
         internal DocumentSnapshot(string path, Dictionary<string, object> data)
         {
-            Id = path.Substring(path.LastIndexOf('/') + 1);
             this.data = data;
         }
 
-        public string Id { get; }
         public bool Exists => data != null;
 
         // Fills a [FirestoreData] class through its [FirestoreProperty] properties.
