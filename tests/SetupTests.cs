@@ -28,9 +28,16 @@ namespace Tests
 
         public void Dispose()
         {
+            Registry.CurrentUser.OpenSubKey(@"SOFTWARE\fendania")?.Flush();   // Login's and the installer's writes
             Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\fendania", false);
             if (!hadCad) Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\Autodesk", false);
             Directory.Delete(dir, true);
+        }
+
+        // Mono saves a registry key late unless it is closed: close each one written here.
+        static void Set(string key, string name, string value)
+        {
+            using (var k = Registry.CurrentUser.CreateSubKey(key)) k.SetValue(name, value);
         }
 
         static void Click(Form f, string button) => Ui.Find<Button>(f, button).PerformClick();
@@ -66,12 +73,12 @@ namespace Tests
             File.WriteAllText(src + "DWG" + Path.DirectorySeparatorChar + "BBD.dwg", "d");
             Directory.CreateDirectory(Path.GetDirectoryName(script));
             File.WriteAllText(script, "(setq a 1)\n");
-            Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Autodesk\AutoCAD").SetValue("CurVer", "R1");
-            Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Autodesk\AutoCAD\R1").SetValue("CurVer", "CAD-1");
-            Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Autodesk\AutoCAD\R1\CAD-1").SetValue("RoamableRootFolder", roam);
-            Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Autodesk\AutoCAD\R1\CAD-1\Profiles").SetValue("", "P");
+            Set(@"SOFTWARE\Autodesk\AutoCAD", "CurVer", "R1");
+            Set(@"SOFTWARE\Autodesk\AutoCAD\R1", "CurVer", "CAD-1");
+            Set(@"SOFTWARE\Autodesk\AutoCAD\R1\CAD-1", "RoamableRootFolder", roam);
+            Set(@"SOFTWARE\Autodesk\AutoCAD\R1\CAD-1\Profiles", "", "P");
             const string vars = @"SOFTWARE\Autodesk\AutoCAD\R1\CAD-1\Profiles\P\Variables";
-            Registry.CurrentUser.CreateSubKey(vars).SetValue("TRUSTEDPATHS", "/opt/t");
+            Set(vars, "TRUSTEDPATHS", "/opt/t");
 
             var form = new FormMain { email = "user@mail.example", passwd = "secret99" };
             form.Shown += (s, e) => Click(form, "btnInstall");
@@ -80,7 +87,7 @@ namespace Tests
             Assert.True(File.Exists(bin + "fendania.cuix") && File.Exists(bin + "DWG" + Path.DirectorySeparatorChar + "BBD.dwg"));
             Assert.Equal("(setq a 1)\n(command \"_.netload\" \"" + bin + "fendania.dll\")\n(command \"fendania\")\n", File.ReadAllText(script));
             Assert.Equal("/opt/t;" + bin, Registry.CurrentUser.OpenSubKey(vars).GetValue("TRUSTEDPATHS"));
-            Registry.CurrentUser.OpenSubKey(vars).Flush();   // Mono writes the registry late: save before the uninstaller deletes
+            Registry.CurrentUser.OpenSubKey(vars).Flush();   // saves what the installer wrote before the uninstaller deletes
             using (var k = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\fendania"))
             {
                 k.Flush();
