@@ -712,6 +712,7 @@ namespace fendania
                     ed.WriteMessage("\nAnother plot is in progress.");
                 transaction.Commit();
             }
+            Application.SetSystemVariable("BACKGROUNDPLOT", bckplot);
         }
     }
 }

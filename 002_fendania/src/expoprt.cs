@@ -1171,6 +1171,9 @@ namespace fendania
 
         public void FilterSelectionSet_do(string bname, string fcnt)
         {
+            // Snapshot taken before ptsMin is deduplicated; get_arrayindex searches this copy
+            // so the returned index still lines up with ptsMax, ptsAng, ptsScale and ptsWidth.
+            List<Point3d> ptsMin2 = new List<Point3d>(ptsMin);
             // Returns (0,0,0) when the index is past the end of ptsMax.
             Point3d get_maxarray(int index)
             {
@@ -1194,9 +1197,9 @@ namespace fendania
                 // Here h1 is measured along X and w1 along Y, the reverse of what the names
                 // suggest; the larger of the two is always used.
                 double h1 = Math.Abs(Convert.ToInt32(
-                    ptsMin[maxi].X - ptsMax[maxi].X));
+                    ptsMin2[maxi].X - ptsMax[maxi].X));
                 double w1 = Math.Abs(Convert.ToInt32(
-                    ptsMin[maxi].Y - ptsMax[maxi].Y));
+                    ptsMin2[maxi].Y - ptsMax[maxi].Y));
 
                 double asch = 0;
 
@@ -1246,10 +1249,6 @@ namespace fendania
                 string filename = "";
 
                 int icnt = 1;
-
-                // Snapshot taken before ptsMin is deduplicated; get_arrayindex searches this copy
-                // so the returned index still lines up with ptsMax, ptsAng, ptsScale and ptsWidth.
-                List<Point3d> ptsMin2 = new List<Point3d>(ptsMin);
 
                 string orient = "L";
 
@@ -1305,7 +1304,7 @@ namespace fendania
                         else
                         {
                             System.Windows.Forms.MessageBox.Show("파일명을 만들수 없습니다.\n레이어명을 다시 확인 바랍니다.");
-                            return filename;
+                            return "";
                         }
                     }
                     else if (cno.Equals("2"))
@@ -1501,9 +1500,9 @@ namespace fendania
 
 
                         double h1 = Math.Abs(Convert.ToInt32(
-                         ptsMin[ix].X - ptsMax[ix].X));
+                         ptsMin2[ix].X - ptsMax[ix].X));
                         double w1 = Math.Abs(Convert.ToInt32(
-                            ptsMin[ix].Y - ptsMax[ix].Y));
+                            ptsMin2[ix].Y - ptsMax[ix].Y));
 
 
 
@@ -1568,11 +1567,10 @@ namespace fendania
 
                             if (filename.Length > 1)
                             {
-                                // Every occurrence of "dwg" is replaced, including the folder name
-                                // and any "dwg" inside a frame-derived name. Commas are turned
-                                // into spaces because they could upset the command-line arguments.
-                                filename = filename.Replace("dwg", "pdf");
-                                filename = filename.Replace("dwg", "pdf");
+                                // The "dwg\\" subfolder and the ".dwg" extension become pdf. Commas are
+                                // turned into spaces because they could upset the command-line arguments.
+                                filename = folder + "pdf\\" + filename.Substring((folder + "dwg\\").Length);
+                                filename = filename.Substring(0, filename.Length - 4) + ".pdf";
                                 filename = filename.Replace(",", " ");
 
                                 // Waits up to 2000 × 500 ms for the previous plot job to finish
@@ -1628,9 +1626,9 @@ namespace fendania
                         {
                             orient = "L";
                             double h2 = Math.Abs(Convert.ToInt32(
-                             ptsMin[ix].X - ptsMax[ix].X));
+                             ptsMin2[ix].X - ptsMax[ix].X));
                             double w2 = Math.Abs(Convert.ToInt32(
-                                ptsMin[ix].Y - ptsMax[ix].Y));
+                                ptsMin2[ix].Y - ptsMax[ix].Y));
 
                             if (w2 > h2)
                             {
