@@ -28,7 +28,7 @@ namespace CADGS_Setup
         public static string Fgr_cd = "";       // 라이센스 그룹 = 구매자 uid
 
         // opt.ini 위치 = 이 프로그램 폴더
-        public static string ExePath = AppDomain.CurrentDomain.BaseDirectory;
+        public static string ExePath = Path.GetDirectoryName(typeof(FSMain).Assembly.Location) + Path.DirectorySeparatorChar;
         // 설치폴더 = lic.txt, licdt.txt 위치 = 레지스트리 path
         public static string exepathbin = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "fendania", "BinA") + Path.DirectorySeparatorChar;
 
