@@ -784,7 +784,7 @@ namespace fendania
                 {
                     guide = "PDF ";
                 }
-                if (fs[1].Equals("2"))
+                if (fs[2].Equals("1"))
                 {
                     guide = "출력할 ";
                 }
