@@ -19,28 +19,11 @@ namespace fendania
         // 출력장치 목록은 printc.txt, 플롯스타일 목록은 stylec.txt 에 저장
         public void GetPlotDeviceNames()
         {
-            Document doc = Application.DocumentManager.MdiActiveDocument;
-            Database db = doc.Database;
-
-            using (Transaction tr = db.TransactionManager.StartTransaction())
-            {
-                LayoutManager lm = LayoutManager.Current;
-                Layout layout = (Layout)tr.GetObject(lm.GetLayoutId(lm.CurrentLayout), OpenMode.ForRead);
-
-                PlotSettingsValidator psv = PlotSettingsValidator.Current;
-                psv.RefreshLists(layout);
-
-                List<string> devs = new List<string>();
-                foreach (string dev in psv.GetPlotDeviceList())
-                    devs.Add(dev);
-                List<string> styles = new List<string>();
-                foreach (string style in psv.GetPlotStyleSheetList())
-                    styles.Add(style);
-
-                System.IO.File.WriteAllLines(dbconn.ExePath + "printc.txt", devs);
-                System.IO.File.WriteAllLines(dbconn.ExePath + "stylec.txt", styles);
-                tr.Commit();
-            }
+            GetPlotDeviceNames_new();
+            List<string> styles = new List<string>();
+            foreach (string style in PlotSettingsValidator.Current.GetPlotStyleSheetList())
+                styles.Add(style);
+            System.IO.File.WriteAllLines(dbconn.ExePath + "stylec.txt", styles);
         }
 
         // 기본 레이어가 없으면 만든다 (현재 레이어는 그대로)

@@ -111,19 +111,8 @@ namespace fendania
         /// </summary>
         public static Point3d GetIntersectionPoint3d(Point3d p1, Point3d p2, Point3d p3, Point3d p4)
         {
-            double d = ((p1.X - p2.X) * (p3.Y - p4.Y)) - ((p1.Y - p2.Y) * (p3.X - p4.X));
-            if (d == 0)
-            {
-                return p1;
-            }
-
-            double xy1 = (p1.X * p2.Y) - (p1.Y * p2.X);
-            double xy2 = (p3.X * p4.Y) - (p3.Y * p4.X);
-
-            double x = ((xy1 * (p3.X - p4.X)) - ((p1.X - p2.X) * xy2)) / d;
-            double y = ((xy1 * (p3.Y - p4.Y)) - ((p1.Y - p2.Y) * xy2)) / d;
-
-            return new Point3d(x, y, p1.Z);
+            Point p = GetIntersectionPoint(new Point(p1.X, p1.Y), new Point(p2.X, p2.Y), new Point(p3.X, p3.Y), new Point(p4.X, p4.Y));
+            return p == null ? p1 : new Point3d(p.X, p.Y, p1.Z);
         }
 
         #endregion
