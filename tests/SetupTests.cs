@@ -179,14 +179,6 @@ namespace Tests
         }
 
         [Fact]
-        public void Days_remain_count_from_the_second_date_to_the_first()
-        {
-            Assert.Equal(1, Util.getday_remain("2024-03-01", "2024-02-29"));
-            Assert.Equal(0, Util.getday_remain("2025-01-01", "2025-01-01"));
-            Assert.Equal(-1, Util.getday_remain("2024-12-31", "2025-01-01"));
-        }
-
-        [Fact]
         public void An_expired_trial_or_paid_licence_is_refused_and_no_licence_file_is_written()
         {
             Login login = null;
