@@ -24,7 +24,6 @@ namespace CADGS_Setup
         string Profiles = "";
         public string email = "";
         public string passwd = "";
-        public string mac = "";
         RegisterTool rt = new RegisterTool();
         string nowdt = "";
         #endregion
