@@ -20,6 +20,7 @@ namespace cadhost
         readonly List<string> answers = new List<string>();
         Func<string> more = () => null;
         TextWriter echo;
+        Document drawing;
 
         public Document Doc => Application.DocumentManager.MdiActiveDocument;
 
@@ -30,6 +31,7 @@ namespace cadhost
             if (dwgPath != null && File.Exists(dwgPath)) Application.DocumentManager.Open(dwgPath, false);
             else if (dwgPath != null) Application.DocumentManager.Add(null).Rename(Path.GetFullPath(dwgPath));
             else Application.DocumentManager.Add(null);
+            h.drawing = h.Doc;
             var asm = Assembly.LoadFrom(pluginPath ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "fendania.dll"));
             Type[] types;
             try { types = asm.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
@@ -53,7 +55,10 @@ namespace cadhost
         }
 
         /// <summary>Runs the command with these answers, then what it sent to execute; gives back the command line text.</summary>
-        public string Run(string command, params string[] answers)
+        public string Run(string command, params string[] answers) => Run(() => Execute(command.Trim()), answers);
+
+        /// <summary>Runs the job (a call into the plug-in) as Run runs a command.</summary>
+        public string Run(Action job, params string[] answers)
         {
             this.answers.AddRange(answers);
             var old = Console.Out;
@@ -61,7 +66,7 @@ namespace cadhost
             Console.SetOut(new Tee(log, echo));
             try
             {
-                Execute(command.Trim());
+                job();
                 for (var d = Doc; d != null && d.pending.Count > 0; d = Doc)
                 {
                     var text = d.pending.Dequeue().Trim();
@@ -82,15 +87,20 @@ namespace cadhost
         {
             if (!commands.TryGetValue(name, out var m)) { Console.Out.WriteLine("Unknown command \"" + name + "\"."); return; }
             Console.Out.WriteLine("Command: " + name);
-            try { m.Invoke(m.IsStatic ? null : Instance(m.DeclaringType), m.GetParameters().Select(p => (object)Next()).ToArray()); }
-            catch (TargetInvocationException e) { Console.Out.WriteLine("\n; error: " + e.InnerException.GetType().Name + ": " + e.InnerException.Message); }
+            HostApplicationServices.WorkingDatabase = Doc.Database;
+            try { m.Invoke(m.IsStatic ? null : Instance(m.DeclaringType), null); }
+            catch (System.Exception e) when (e is TargetInvocationException || e is TargetParameterCountException)
+            {
+                e = e.InnerException ?? e;
+                Console.Out.WriteLine("\n; error: " + e.GetType().Name + ": " + e.Message);
+            }
         }
 
         public void Save(string path = null)
         {
-            var p = path ?? (Doc.Database.Filename.Length > 0 ? Doc.Database.Filename : Doc.Name);
-            Doc.Database.SaveAs(p, DwgVersion.AC1032);
-            Doc.Rename(Doc.Database.Filename);
+            var p = path ?? (drawing.Database.Filename.Length > 0 ? drawing.Database.Filename : drawing.Name);
+            drawing.Database.SaveAs(p, DwgVersion.AC1032);
+            drawing.Rename(drawing.Database.Filename);
         }
 
         class Tee : TextWriter

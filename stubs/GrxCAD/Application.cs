@@ -63,8 +63,19 @@ namespace GrxCAD.ApplicationServices
 
         public static void LoadPartialMenu(string file)
         {
-            if (!File.Exists(file)) throw new GrxCAD.Runtime.Exception("eFileNotFound: " + file);
+            if (!File.Exists(OnDisk(DwgFile.Local(file)))) throw new GrxCAD.Runtime.Exception("eFileNotFound: " + file);
             if (!PartialMenus.Contains(file, StringComparer.OrdinalIgnoreCase)) PartialMenus.Add(file);
+        }
+
+        /// <summary>The path as it is named on disk, whatever the case of its parts (Windows file names ignore case).</summary>
+        static string OnDisk(string path)
+        {
+            var dir = Path.GetDirectoryName(path);
+            if (File.Exists(path) || Directory.Exists(path) || string.IsNullOrEmpty(dir)) return path;
+            dir = OnDisk(dir);
+            var name = Path.GetFileName(path);
+            return (Directory.Exists(dir) ? Directory.EnumerateFileSystemEntries(dir).FirstOrDefault(e => Path.GetFileName(e).Equals(name, StringComparison.OrdinalIgnoreCase)) : null)
+                ?? Path.Combine(dir, name);
         }
 
         public static bool UnloadPartialMenu(string file) => PartialMenus.RemoveAll(m => m.Equals(file, StringComparison.OrdinalIgnoreCase)) > 0;

@@ -150,7 +150,7 @@ namespace GrxCAD.DatabaseServices
     public class Database : RXObject
     {
         internal readonly Dictionary<long, DBObject> objects = new Dictionary<long, DBObject>();
-        long nextHandle = 1;
+        internal long nextHandle = 1;
         internal readonly Dictionary<string, ObjectId> layouts = new Dictionary<string, ObjectId>(StringComparer.OrdinalIgnoreCase);
         internal string currentLayout = "Model";
 

@@ -5,8 +5,9 @@
 //   definition (PathName=file makes it an external reference); SPACE Name=*Paper_Space switches space; VAR Name= Value= sets
 //   the current layer (CLAYER), text style (TEXTSTYLE), dimension style (DIMSTYLE), layout (CTAB) or insertion base
 //   point (INSBASE). Entities: LINE, LWPOLYLINE (Vertices=x,y,bulge;...), POLYLINE2D,
-//   POLYLINE3D (Vertices=x,y,z;...), CIRCLE, ARC, TEXT, MTEXT, INSERT (Block=name), DIMROTATED, DIMALIGNED; each may
-//   carry Handle=hex (else the next free handle), Layer=, ColorIndex=, ... (the entity's own property names).
+//   POLYLINE3D (Vertices=x,y,z;...), CIRCLE, ARC, TEXT, MTEXT, INSERT (Block=name), DIMROTATED, DIMALIGNED (Style=name,
+//   Arrow=block name); each may carry Handle=hex (else a handle that no record claims), Layer=, ColorIndex=, ... (the
+//   entity's own property names).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -14,6 +15,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using GrxCAD.Colors;
 using GrxCAD.Geometry;
 
 namespace GrxCAD.DatabaseServices
@@ -73,6 +75,7 @@ namespace GrxCAD.DatabaseServices
             if (t == typeof(Scale3d)) { var p = ParsePoint(s.Contains(",") ? s : s + "," + s + "," + s); return new Scale3d(p.X, p.Y, p.Z); }
             if (t == typeof(bool)) return s == "1" || s.Equals("true", StringComparison.OrdinalIgnoreCase);
             if (t.IsEnum) return Enum.Parse(t, s, true);
+            if (t == typeof(Color)) return Color.FromColorIndex(ColorMethod.ByAci, short.Parse(s, CultureInfo.InvariantCulture));
             return Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
         }
 
@@ -86,6 +89,9 @@ namespace GrxCAD.DatabaseServices
             var bt = db.Table<BlockTable>(db.BlockTableId);
             var owner = db.ModelSpace;
             var vars = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            // A record without a handle takes a number that no record of the file claims.
+            foreach (var x in lines.SelectMany(l => l.Split('\t').Skip(1)).Where(x => x.TrimStart().StartsWith("Handle=", StringComparison.OrdinalIgnoreCase)))
+                if (long.TryParse(x.Substring(x.IndexOf('=') + 1), NumberStyles.HexNumber, null, out var h)) db.nextHandle = Math.Max(db.nextHandle, h + 1);
             for (int n = 1; n < lines.Length; n++)
             {
                 var f = lines[n].Split('\t');
@@ -132,6 +138,13 @@ namespace GrxCAD.DatabaseServices
                     if (!bt.Has(br.pendingName)) bt.Add(new BlockTableRecord { Name = br.pendingName });
                     br.BlockTableRecord = bt[br.pendingName];
                     br.pendingName = null;
+                }
+                if (e is Dimension d)
+                {
+                    var dt = db.Table<DimStyleTable>(db.DimStyleTableId);
+                    if (d.pendingStyle != null && dt.Has(d.pendingStyle)) d.DimensionStyle = dt[d.pendingStyle];
+                    if (d.pendingArrow != null && bt.Has(d.pendingArrow)) d.Dimblk = bt[d.pendingArrow];
+                    d.pendingStyle = d.pendingArrow = null;
                 }
             }
             foreach (var x in bt.Records.OfType<BlockTableRecord>().Where(b => b.IsFromExternalReference).ToList())
@@ -188,7 +201,7 @@ namespace GrxCAD.DatabaseServices
             {
                 var p = Prop(o.GetType(), k);
                 var v = p.GetValue(o);
-                if (v == null || (fresh != null && Equals(v, p.GetValue(fresh)))) continue;
+                if (v == null || (fresh != null && Format(v) == Format(p.GetValue(fresh)))) continue;
                 b.Append("\t" + k + "=" + Format(v));
             }
             return b.ToString();

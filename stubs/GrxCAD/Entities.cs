@@ -530,7 +530,12 @@ namespace GrxCAD.DatabaseServices
         public double Dimtxt { get; set; } = 2.5;
         public bool Dimupt { get; set; }
         internal override string DxfName => "DIMENSION";
-        internal override string[] Keys => base.Keys.Concat(new[] { "XLine1Point", "XLine2Point", "DimLinePoint", "DimensionText", "Dimscale", "Dimtxt", "Dimdec" }).ToArray();
+        internal override string[] Keys => base.Keys.Concat(new[] { "XLine1Point", "XLine2Point", "DimLinePoint", "DimensionText", "Style", "UsingDefaultTextPosition",
+            "Arrow", "Dimclrt", "Dimscale", "Dimtxt", "Dimdec" }).ToArray();
+        /// <summary>The style and the arrow block by name, as the drawing file keeps them; names read wait for their tables.</summary>
+        internal string Style { get => (DimensionStyle.Object as SymbolTableRecord)?.Name; set => pendingStyle = value; }
+        internal string Arrow { get => (Dimblk.Object as SymbolTableRecord)?.Name; set => pendingArrow = value; }
+        internal string pendingStyle, pendingArrow;
         /// <summary>Direction of the dimension line.</summary>
         internal abstract double LineAngle { get; }
 

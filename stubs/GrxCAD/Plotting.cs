@@ -94,6 +94,7 @@ namespace GrxCAD.DatabaseServices
             ["DWG to PDF.pc3"] = new List<string> { "ISO_full_bleed_A4_(297.00_x_210.00_MM)", "ISO_full_bleed_A3_(420.00_x_297.00_MM)", "ISO_full_bleed_A2_(594.00_x_420.00_MM)", "ISO_full_bleed_A1_(841.00_x_594.00_MM)" },
             ["ALNONO DWG To PDF.pc3"] = new List<string> { "UserDefinedMetric (420.00 x 297.00MM)_1", "ISO_full_bleed_A4_(297.00_x_210.00_MM)", "ISO_full_bleed_A3_(420.00_x_297.00_MM)" },
             ["Default Windows System Printer.pc3"] = new List<string> { "A4_(297.00_x_210.00_MM)", "A3_(420.00_x_297.00_MM)" },
+            ["ALNONO DWG To PDF22.pc3"] = new List<string> { "User69633" },
         };
 
         /// <summary>The plot style tables on offer.</summary>

@@ -17,8 +17,8 @@ namespace Tests
 {
     public class PluginTests : IDisposable
     {
-        // The install folder (lower case: the menu path is lower-cased before it is loaded).
-        readonly string dir = Path.Combine(Path.GetTempPath(), "fd" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+        // The install folder (with capitals: the menu path is lower-cased before it is loaded).
+        readonly string dir = Path.Combine(Path.GetTempPath(), "Fd" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
         readonly Host host;
 
         public PluginTests()
@@ -134,6 +134,9 @@ namespace Tests
             using (var tr = host.Doc.Database.TransactionManager.StartTransaction())
                 Assert.Contains(((BlockTableRecord)tr.GetObject(host.Doc.Database.CurrentSpaceId, OpenMode.ForRead)).Cast<ObjectId>(),
                     id => tr.GetObject(id, OpenMode.ForRead) is DBText t && t.TextString == "A3-001");
+            Ui.Run(() => host.Run("APY"));
+            using (var tr = host.Doc.Database.TransactionManager.StartTransaction())
+                Assert.Equal("0", ((LayerTableRecord)tr.GetObject(host.Doc.Database.Clayer, OpenMode.ForRead)).Name);
 
             File.Delete(dir + "A3샘플폼.dwg");
             var last = host.Doc;
@@ -178,6 +181,9 @@ namespace Tests
             var login = new Login();
             Assert.False(login.dtCheck());
             Assert.Contains("관리자오트플롯에서 로그인을 하셔야 사용할수 있습니다.", host.Run("ap_pdf"));
+            string log = "";
+            Ui.Run(() => log = host.Run("apd", "PDF"));
+            Assert.Contains("; error: TargetParameterCountException", log);
 
             string today = DateTime.Now.ToString("yyyy-MM-dd");
             File.WriteAllText(dir + "lic.txt", Util.en("OTHER-OS^OTHER-PC^2099-12-31"));
