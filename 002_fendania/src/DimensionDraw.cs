@@ -1242,10 +1242,10 @@ namespace fendania
                 using (Transaction tr = db_.TransactionManager.StartTransaction())
                 {
                     BlockTable bt_ = (BlockTable)tr.GetObject(db_.BlockTableId, OpenMode.ForWrite);
-                    BlockTableRecord btr_ = (BlockTableRecord)tr.GetObject(bt_[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
+                    BlockTableRecord btr_ = (BlockTableRecord)tr.GetObject(db_.CurrentSpaceId, OpenMode.ForWrite);
                     BlockReference br_ = tr.GetObject(idblkrefc, OpenMode.ForWrite) as BlockReference;
 
-                    // Explode returns copies. Those are appended to model space and the reference
+                    // Explode returns copies. Those are appended to the current space and the reference
                     // is erased, so only the plain entities remain.
                     br_.Explode(allsubs);
                     foreach (DBObject curent in allsubs)
@@ -1320,7 +1320,7 @@ namespace fendania
                 using (Transaction tr = db_.TransactionManager.StartTransaction())
                 {
                     BlockTable bt_ = (BlockTable)tr.GetObject(db_.BlockTableId, OpenMode.ForWrite);
-                    BlockTableRecord btr_ = (BlockTableRecord)tr.GetObject(bt_[BlockTableRecord.ModelSpace], OpenMode.ForWrite);
+                    BlockTableRecord btr_ = (BlockTableRecord)tr.GetObject(db_.CurrentSpaceId, OpenMode.ForWrite);
                     BlockReference br_ = tr.GetObject(idblkrefc, OpenMode.ForWrite) as BlockReference;
                     br_.Explode(allsubs);
                     foreach (DBObject curent in allsubs)

@@ -90,7 +90,7 @@ namespace fendania
             AddLabel(dds_gr, "고정길이", 130);
 
             GroupBox groupBox1 = new GroupBox { Name = "groupBox1", Text = "축적", Location = new System.Drawing.Point(276, 8), Size = new System.Drawing.Size(200, 170) };
-            rA1 = new RadioButton { Name = "rA1", Text = "A1", Checked = true, AutoSize = true, Location = new System.Drawing.Point(15, 25) };
+            rA1 = new RadioButton { Name = "rA1", Text = "A1", Checked = true, Size = new System.Drawing.Size(60, 24), Location = new System.Drawing.Point(15, 25) };
             rA3 = new RadioButton { Name = "rA3", Text = "A3", AutoSize = true, Location = new System.Drawing.Point(80, 25) };
             dds_sacle = new TextBox { Name = "dds_sacle", Text = "100", Location = new System.Drawing.Point(90, 60), Size = new System.Drawing.Size(95, 21) };
             groupBox1.Controls.AddRange(new Control[] { rA1, rA3, dds_sacle });

@@ -2276,10 +2276,8 @@ namespace fendania
 
                                     px = px + width + 100;
 
-                                    // Compares against the count of all files, not only DWGs, so
-                                    // the final explode prompt is reached only when every file in
-                                    // the folder is a DWG.
-                                    if (di.GetFiles().Count() == icnt)
+                                    // After the last DWG of the folder comes the final explode prompt.
+                                    if (di.GetFiles().Count(f => f.Extension.ToLower().CompareTo(".dwg") == 0) == icnt)
                                     {
                                         ExplodeEntities();
                                     }

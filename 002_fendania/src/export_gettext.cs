@@ -171,11 +171,10 @@ namespace fendania
             {
                 // Duplicate rounded positions collapse into one entry, so only one of two texts
                 // sharing a position is ordered.
-                ptsTextPos = ptsTextPos.Distinct().ToList();
                 int countr = 0;
                 // Y descending and then X ascending gives reading order: rows from top to bottom,
                 // each row from left to right.
-                foreach (var item in ptsTextPos.OrderByDescending(p => p.Y).ThenBy(p => p.X).ToList())
+                foreach (var item in ptsTextPos.Distinct().OrderByDescending(p => p.Y).ThenBy(p => p.X).ToList())
                 {
                     int index = get_arrayindex(item.X, item.Y);
                     rlist.Add(rlist2[index]);
@@ -195,9 +194,8 @@ namespace fendania
             string rtn = "";
             if (rlist2.Count > 0)
             {
-                ptsTextPos = ptsTextPos.Distinct().ToList();
                 int countr = 0;
-                foreach (var item in ptsTextPos.OrderBy(p => p.X).ToList())
+                foreach (var item in ptsTextPos.Distinct().OrderBy(p => p.X).ToList())
                 {
                     int index = get_arrayindex(item.X, item.Y);
                     rlist.Add(rlist2[index]);
@@ -217,9 +215,8 @@ namespace fendania
             string rtn = "";
             if (rlist2.Count > 0)
             {
-                ptsTextPos = ptsTextPos.Distinct().ToList();
                 int countr = 0;
-                foreach (var item in ptsTextPos.OrderByDescending(p => p.X).ThenBy(p => p.Y).ToList())
+                foreach (var item in ptsTextPos.Distinct().OrderByDescending(p => p.X).ThenBy(p => p.Y).ToList())
                 {
                     int index = get_arrayindex(item.X, item.Y);
                     rlist.Add(rlist2[index]);
@@ -239,9 +236,8 @@ namespace fendania
             string rtn = "";
             if (rlist2.Count > 0)
             {
-                ptsTextPos = ptsTextPos.Distinct().ToList();
                 int countr = 0;
-                foreach (var item in ptsTextPos.OrderByDescending(p => p.Y).ToList())
+                foreach (var item in ptsTextPos.Distinct().OrderByDescending(p => p.Y).ToList())
                 {
                     int index = get_arrayindex(item.X, item.Y);
                     rlist.Add(rlist2[index]);

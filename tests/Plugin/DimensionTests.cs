@@ -115,6 +115,14 @@ namespace Tests
         }
 
         [Fact]
+        public void Bbd_draws_its_bubbles_whole_in_the_current_layout()
+        {
+            Application.SetSystemVariable("CTAB", "Layout1");
+            Ui.Run(() => host.Run("BBD", "0,0", "0,100", "300,50", ""), Ok);
+            Assert.Equal((2, 2), (All<Circle>().Length, All<DBText>().Length));
+        }
+
+        [Fact]
         public void Led_draws_marker_leader_and_text_lines()
         {
             Ui.Run(() => host.Run("LED", "0,0", "100,100", "300,100", "LINE A", "LINE B", ""), Ok);

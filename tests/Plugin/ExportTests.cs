@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using cadhost;
 using fendania;
 using GrxCAD.DatabaseServices;
+using GrxCAD.Geometry;
 using GrxCAD.PlottingServices;
 using Xunit;
 using Application = GrxCAD.ApplicationServices.Application;
@@ -83,7 +84,7 @@ namespace Tests
         [Fact]
         public void Ap_dwg_writes_one_drawing_per_block_frame_named_by_file_and_number_in_reading_order()
         {
-            Ui.Run(() => host.Run("apd", "DWG", "22100,3500", "19000,-100", "30000,7000"), Dialog("rb1=", "eFolder=" + dir + "out", "eFile=D", "eno=1"));
+            Ui.Run(() => host.Run(() => new expoprt().apd("DWG"), "22100,3500", "19000,-100", "30000,7000"), Dialog("rb1=", "eFolder=" + dir + "out", "eFile=D", "eno=1"));
             Assert.Equal(new[] { "D 001.dwg", "D 002.dwg", "D 003.dwg" }, Files(dir + "out/dwg"));
             Assert.Equal(new[] { "N4", "T4" }, Texts(dir + "out/dwg/D 001.dwg"));
             Assert.Equal(new[] { "N6", "T6" }, Texts(dir + "out/dwg/D 003.dwg"));
@@ -92,23 +93,32 @@ namespace Tests
         [Fact]
         public void Ap_dwg_names_by_the_layer_texts_and_skips_a_frame_without_them()
         {
-            using (var tr = host.Doc.Database.TransactionManager.StartTransaction())
+            var db = host.Doc.Database;
+            using (var tr = db.TransactionManager.StartTransaction())
             {
-                foreach (var t in Entities(host.Doc.Database).OfType<DBText>().Where(t => t.TextString.EndsWith("2")))
+                foreach (var t in Entities(db).OfType<DBText>().Where(t => t.TextString.EndsWith("2")))
                     ((Entity)tr.GetObject(t.ObjectId, OpenMode.ForWrite)).Erase();
+                // The first frame's title drawn again at its spot, and a second title beside it.
+                var ms = (BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForWrite);
+                foreach (var (x, text) in new[] { (3500, "T1"), (3800, "A동") })
+                {
+                    var t = new DBText { Layer = "ALNONO 도면명", Position = new Point3d(x, 3900, 0), Height = 100, TextString = text };
+                    ms.AppendEntity(t);
+                    tr.AddNewlyCreatedDBObject(t, true);
+                }
                 tr.Commit();
             }
-            var msgs = Ui.Run(() => host.Run("apd", "DWG", "2100,3500", "-100,-100", "10000,7000"),
+            var msgs = Ui.Run(() => host.Run(() => new expoprt().apd("DWG"), "2100,3500", "-100,-100", "10000,7000"),
                 Dialog("rb2=", "eFolder_2=" + dir + "out", "eno_2=K", "eLayer1=ALNONO 도면명", "eLayer2=ALNONO 도면번호"));
             Assert.Contains("파일명을 만들수 없습니다.\n레이어명을 다시 확인 바랍니다.", msgs);
-            Assert.Equal(new[] { "K N1 T1.dwg", "K N3 T3.dwg" }, Files(dir + "out/dwg"));
-            Assert.Equal(new[] { "N1", "T1" }, Texts(dir + "out/dwg/K N1 T1.dwg"));
+            Assert.Equal(new[] { "K N1 T1 A동.dwg", "K N3 T3.dwg" }, Files(dir + "out/dwg"));
+            Assert.Equal(new[] { "N1", "T1", "T1", "A동" }, Texts(dir + "out/dwg/K N1 T1 A동.dwg"));
         }
 
         [Fact]
         public void Ap_dwg_names_by_the_texts_in_the_picked_areas()
         {
-            Ui.Run(() => host.Run("apd", "DWG", "2100,3500", "3400,3600", "4150,3800", "3400,3850", "4150,4050", "-100,-100", "10000,7000"),
+            Ui.Run(() => host.Run(() => new expoprt().apd("DWG"), "2100,3500", "3400,3600", "4150,3800", "3400,3850", "4150,4050", "-100,-100", "10000,7000"),
                 Dialog("rb3=", "eFolder_3=" + dir + "out"));
             Assert.Equal(new[] { "N1 T1.dwg", "N2 T2.dwg", "N3 T3.dwg" }, Files(dir + "out/dwg"));
         }
@@ -117,7 +127,7 @@ namespace Tests
         public void Ap_pdf_plots_one_pdf_per_frame_into_the_pdf_folder_of_a_folder_named_dwg()
         {
             Directory.CreateDirectory(dir + "dwg_out");
-            Ui.Run(() => host.Run("apd", "PDF", "2100,3500", "-100,-100", "10000,7000"), Dialog("rb1=", "eFolder=" + dir + "dwg_out", "eFile=D", "eno=1",
+            Ui.Run(() => host.Run(() => new expoprt().apd("PDF"), "2100,3500", "-100,-100", "10000,7000"), Dialog("rb1=", "eFolder=" + dir + "dwg_out", "eFile=D", "eno=1",
                 "comPrint=ALNONO DWG To PDF.pc3", "comPaperSize!", "comPaperSize#2", "comStyle=monochrome.ctb", "cMargin=0"));
             Assert.Equal(new[] { "D 001.pdf", "D 002.pdf", "D 003.pdf" }, Files(dir + "dwg_out/pdf"));
             string pdf = File.ReadAllText(dir + "dwg_out/pdf/D 003.pdf");
@@ -130,7 +140,7 @@ namespace Tests
         public void Ap_print_sends_one_turned_sheet_per_frame_to_the_device()
         {
             string log = "";
-            Ui.Run(() => log = host.Run("apd", "PRINT", "2100,3500", "-100,-100", "10000,7000"), Dialog("comPrint=Default Windows System Printer.pc3",
+            Ui.Run(() => log = host.Run(() => new expoprt().apd("PRINT"), "2100,3500", "-100,-100", "10000,7000"), Dialog("comPrint=Default Windows System Printer.pc3",
                 "comPaperSize!", "comPaperSize#1", "comStyle=monochrome.ctb", "cMargin=0"));
             Assert.Contains("출력할 영역의 시작점", log);
             var sheets = Directory.GetFiles(dir + "spool/Default Windows System Printer.pc3").Select(File.ReadAllText).ToList();
@@ -140,12 +150,15 @@ namespace Tests
         }
 
         [Fact]
-        public void Ap_dwgu_inserts_every_drawing_of_a_folder_side_by_side()
+        public void Ap_dwgu_inserts_every_drawing_of_a_folder_side_by_side_then_asks_what_to_explode()
         {
             Directory.CreateDirectory(dir + "in");
             foreach (var n in new[] { "a", "b" })
                 File.WriteAllText(dir + "in/" + n + ".dwg", "GRXCAD DRAWING 1\nLWPOLYLINE\tVertices=0,0,0;300,0,0;300,200,0\tClosed=1\n");
-            Ui.Run(() => host.Run("apdu", "DWGU", "50000,0", "ESC"), Dialog("rb1=", "eFolder=" + dir + "in", "eFile=D", "eno=1"));
+            File.WriteAllText(dir + "in/a.bak", "");
+            string log = "";
+            Ui.Run(() => log = host.Run(() => new expoprt().apdu("DWGU"), "50000,0", "ESC"), Dialog("rb1=", "eFolder=" + dir + "in", "eFile=D", "eno=1"));
+            Assert.Contains("해체할 객체선택를 선택 하세요!", log);
             var refs = Entities(host.Doc.Database).OfType<BlockReference>().Where(r => r.Name.StartsWith("SASACDWG_")).ToList();
             Assert.Equal(new[] { 50000.0, 50400.0 }, refs.Select(r => r.Position.X).OrderBy(x => x));
         }
@@ -188,7 +201,6 @@ namespace Tests
         {
             string cwd = Directory.GetCurrentDirectory();
             object bg = Application.GetSystemVariable("BACKGROUNDPLOT");
-            PlotSettingsValidator.Devices["ALNONO DWG To PDF22.pc3"] = new List<string> { "User69633" };
             try
             {
                 Directory.SetCurrentDirectory(dir);
@@ -200,22 +212,18 @@ namespace Tests
                 Assert.Contains("(Window: 0,3500 4200,6470)", pdf);
                 Assert.Equal(bg, Application.GetSystemVariable("BACKGROUNDPLOT"));
             }
-            finally
-            {
-                Directory.SetCurrentDirectory(cwd);
-                PlotSettingsValidator.Devices.Remove("ALNONO DWG To PDF22.pc3");
-            }
+            finally { Directory.SetCurrentDirectory(cwd); }
         }
 
         [Fact]
         public void A_cancelled_dialog_or_an_empty_window_leaves_everything_as_it_was()
         {
             int count = Entities(host.Doc.Database).Count;
-            Ui.Run(() => host.Run("apd", "DWG"));
+            Ui.Run(() => host.Run(() => new expoprt().apd("DWG")));
             Assert.Equal(new[] { "frames.dwg" }, Files(dir));
 
             string log = "";
-            Ui.Run(() => log = host.Run("apd", "DWG", "2100,3500", "50000,50000", "60000,60000"), Dialog("rb1=", "eFolder=" + dir + "out", "eFile=D", "eno=1"));
+            Ui.Run(() => log = host.Run(() => new expoprt().apd("DWG"), "2100,3500", "50000,50000", "60000,60000"), Dialog("rb1=", "eFolder=" + dir + "out", "eFile=D", "eno=1"));
             Assert.Contains("error 자료 없음 1", log);
             Assert.Empty(Directory.GetFiles(dir + "out/dwg"));
             Assert.Equal(count, Entities(host.Doc.Database).Count);
