@@ -34,6 +34,8 @@ namespace fendania
     class UtilShortCmd
     {
         double scale;
+        // Everything but digits, commas, dots and the minus sign of the number: "-3" reads as -3, "1-2" as 12.
+        const string NotNumber = @"[^-,.0-9]|-(?![.0-9])|(?<=[,.0-9][\s\S]*)-";
         public void Calc_Div()
         {
             int i_sosu;
@@ -61,19 +63,19 @@ namespace fendania
                 txt2 = Get_Text(acDoc, "나누기 할 숫자 선택.");
                 if (txt2.Length < 1) return;
 
-                // Only digits, commas and dots are kept, so a minus sign is lost. "-3" is read as
-                // 3.
-                string div1 = Regex.Replace(txt1, "[^,.0-9]", "");
-                string div2 = Regex.Replace(txt2, "[^,.0-9]", "");
+                // Only digits, commas, dots and a leading minus sign are kept, so "-3" is read as
+                // -3.
+                string div1 = Regex.Replace(txt1, NotNumber, "");
+                string div2 = Regex.Replace(txt2, NotNumber, "");
                 string text = "";
 
-                if (div1.Length > 0 && div2.Length > 0)
+                if (double.TryParse(div1, out double d1) && div2.Length > 0)
                 {
                     // A divisor that reads as zero is skipped silently, and the loop asks for the
                     // next pair.
                     if (Util.ConvDou(div2) != 0)
                     {
-                        double dcal = Convert.ToDouble(div1) / Convert.ToDouble(div2);
+                        double dcal = d1 / Convert.ToDouble(div2);
 
                         // The format string is built at run time, so with i_sosu 2 it is "{0:F2}"
                         // and 7/3 prints as "2.33".
@@ -113,15 +115,15 @@ namespace fendania
                 txt2 = Get_Text(acDoc, "빼기 할 숫자 선택.");
                 if (txt2.Length < 1) return;
 
-                string div1 = Regex.Replace(txt1, "[^,.0-9]", "");
-                string div2 = Regex.Replace(txt2, "[^,.0-9]", "");
+                string div1 = Regex.Replace(txt1, NotNumber, "");
+                string div2 = Regex.Replace(txt2, NotNumber, "");
                 string text = "";
 
-                if (div1.Length > 0 && div2.Length > 0)
+                if (double.TryParse(div1, out double d1) && div2.Length > 0)
                 {
                     if (double.TryParse(div2, out double d2))
                     {
-                        double dcal = Convert.ToDouble(div1) - d2;
+                        double dcal = d1 - d2;
 
                         text = String.Format("{0:F" + i_sosu.ToString() + "}", dcal);
                         Insert_text_Point(acDoc, "\n삽입점 클릭:", text);
@@ -159,7 +161,7 @@ namespace fendania
                 double dcal = 0;
                 for (int i = 0; i < listout.Count; i++)
                 {
-                    string div = Regex.Replace(listout[i], "[^,.0-9]", "");
+                    string div = Regex.Replace(listout[i], NotNumber, "");
                     if (div.Length >0 && Util.ConvDou(div) != 0)
                     {
                         // The first item starts the total and later ones add on. Items that are
@@ -198,7 +200,7 @@ namespace fendania
                 double dcal = 1;
                 for (int i = 0; i < listout.Count; i++)
                 {
-                    string div = Regex.Replace(listout[i], "[^,.0-9]", "");
+                    string div = Regex.Replace(listout[i], NotNumber, "");
                     if (double.TryParse(div, out double v)) dcal *= v;
                 }
                 text = String.Format("{0:F" + i_sosu.ToString() + "}", dcal);
@@ -319,9 +321,8 @@ namespace fendania
                 entOpts.UseDefaultValue = true;
 
                 entRes = ed.GetInteger(entOpts);
-                // entRes.Value is read without checking Status, so a cancel gives whatever value
-                // the result holds.
-                outint = entRes.Value;
+                // A cancel keeps the default, so the saved setting isn't replaced by 0.
+                outint = entRes.Status == PromptStatus.OK ? entRes.Value : defv;
             }
 
             return outint;
@@ -1405,11 +1406,12 @@ namespace fendania
                             {
                                 DBText ent = (DBText)acTrans.GetObject(asObj, OpenMode.ForWrite);
 
-                                // Strips every character except digits, commas and dots, so
-                                // "12.5㎡" becomes "12.5". Text with two dots or a thousands comma
-                                // can still fail to parse, and that failure lands in the outer
-                                // catch and drops the whole transaction.
-                                string text = Regex.Replace(ent.TextString, "[^,.0-9]", "");
+                                // Strips every character except digits, commas, dots and a
+                                // leading minus sign, so "12.5㎡" becomes "12.5". Text with two
+                                // dots or a thousands comma can still fail to parse, and that
+                                // failure lands in the outer catch and drops the whole
+                                // transaction.
+                                string text = Regex.Replace(ent.TextString, NotNumber, "");
 
                                 if (text.Length > 0)
                                 {

@@ -85,6 +85,9 @@ namespace Tests
             host.Run("/", "3", a, b, "100,0", "ESC");
             DBText r = TextAt(100, 0);
             Assert.Equal(("2.500", 7.0, "TXT", 3, "Gothic", AttachmentPoint.BaseRight), (r.TextString, r.Height, r.Layer, r.ColorIndex, r.TextStyleName, r.Justify));
+            host.Run("/", "", Text("-9", 30), b, "100,30", "ESC");
+            Assert.Equal("-2.250", TextAt(100, 30).TextString);
+            host.Run("/", "ESC");
             Assert.Contains("<3>", host.Run("/", "ESC"));
         }
 
@@ -92,7 +95,8 @@ namespace Tests
         public void Calc_shows_an_error_for_a_text_without_a_number()
         {
             Assert.Contains("오류입니다", host.Run("/", "", Text("abc", 0), Text("4", 10), "ESC"));
-            Assert.Equal(2, All<DBText>().Count);
+            Assert.Contains("오류입니다", host.Run("-", "", Text("2024.01.05", 20), Text("4", 30), "ESC"));
+            Assert.Equal(4, All<DBText>().Count);
         }
 
         [Fact]
