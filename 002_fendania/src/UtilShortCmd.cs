@@ -562,75 +562,75 @@ namespace fendania
                                 Line1.Add(ShapeLine1);
                             }
                         }
-                        // This transaction only gathers the Line objects. Their geometry is read
-                        // after it commits.
-                        acTrans.Commit();
-                    }
 
-                    double minL = 100000;
-                    double distance = 0;
-                    double distance2 = 0;
+                        double minL = 100000;
+                        double distance = 0;
+                        double distance2 = 0;
 
-                    int selecti = 0; int selectj = 0;
+                        int selecti = 0; int selectj = 0;
 
-                    Point3d fpoint = new Point3d(0, 0, 0);
-                    Point3d spoint = new Point3d(0, 0, 0);
+                        Point3d fpoint = new Point3d(0, 0, 0);
+                        Point3d spoint = new Point3d(0, 0, 0);
 
-                    for (int i = 0; i < Line1.Count; i++)
-                    {
-                        // minL and the chosen pair are reset for each i, so every line pairs with
-                        // at most one later line, the one with the smallest gap. A line already
-                        // picked by an earlier line is passed over.
-                        if (Line3.Contains(Line1[i])) continue;
-                        minL = 1000000;
-                        selecti = -1;
-                        selectj = -1;
-                        // Only later lines are tried (j > i), so each unordered pair is looked at
-                        // once.
-                        for (int j = i + 1; j < Line1.Count; j++)
+                        for (int i = 0; i < Line1.Count; i++)
                         {
-                            if (Line3.Contains(Line1[j])) continue;
-                            distance = Util.GetDistance_Line(Line1[i], Line1[j], ref fpoint, ref spoint);
-                            distance2 = Util.GetDistance_Line_Max(Line1[i], Line1[j], ref fpoint, ref spoint);
-                            // Two lines count as collinear and apart when their lengths plus the
-                            // nearest gap equal the farthest end-to-end span within 1 unit. For
-                            // example, 0–10 and 15–20 give 10+5+5 = 20 = span 20.
-                            if (Math.Abs(Line1[i].Length + Line1[j].Length + distance - distance2) < 1)
+                            // minL and the chosen pair are reset for each i, so every line pairs with
+                            // at most one later line, the one with the smallest gap. A line already
+                            // picked by an earlier line is passed over.
+                            if (Line3.Contains(Line1[i])) continue;
+                            minL = 1000000;
+                            selecti = -1;
+                            selectj = -1;
+                            // Only later lines are tried (j > i), so each unordered pair is looked at
+                            // once.
+                            for (int j = i + 1; j < Line1.Count; j++)
                             {
-                                if (minL > distance)
+                                if (Line3.Contains(Line1[j])) continue;
+                                distance = Util.GetDistance_Line(Line1[i], Line1[j], ref fpoint, ref spoint);
+                                distance2 = Util.GetDistance_Line_Max(Line1[i], Line1[j], ref fpoint, ref spoint);
+                                // Two lines count as collinear and apart when their lengths plus the
+                                // nearest gap equal the farthest end-to-end span within 1 unit. For
+                                // example, 0–10 and 15–20 give 10+5+5 = 20 = span 20.
+                                if (Math.Abs(Line1[i].Length + Line1[j].Length + distance - distance2) < 1)
                                 {
-                                    minL = distance;
-                                    selecti = i;
-                                    selectj = j;
+                                    if (minL > distance)
+                                    {
+                                        minL = distance;
+                                        selecti = i;
+                                        selectj = j;
+                                    }
                                 }
                             }
+                            if (selecti >= 0 && selectj >= 0)
+                            {
+                                Line2.Add(Line1[selecti]);
+                                Line3.Add(Line1[selectj]);
+                            }
                         }
-                        if (selecti >= 0 && selectj >= 0)
-                        {
-                            Line2.Add(Line1[selecti]);
-                            Line3.Add(Line1[selectj]);
-                        }
-                    }
 
-                    Point3d pr1 = new Point3d(0, 0, 0);
-                    Point3d pr2 = new Point3d(0, 0, 0);
+                        Point3d pr1 = new Point3d(0, 0, 0);
+                        Point3d pr2 = new Point3d(0, 0, 0);
 
-                    for (int i = 0; i < Line2.Count; i++)
-                    {
-                        // The joined line runs between the two farthest endpoints of the pair,
-                        // with pr1 and pr2 filled in by the call.
-                        distance = Util.GetDistance_Line_Max(Line2[i], Line3[i], ref pr1, ref pr2);
+                        for (int i = 0; i < Line2.Count; i++)
+                        {
+                            // The joined line runs between the two farthest endpoints of the pair,
+                            // with pr1 and pr2 filled in by the call.
+                            distance = Util.GetDistance_Line_Max(Line2[i], Line3[i], ref pr1, ref pr2);
 
-                        // A ByLayer colour is passed as -1. Otherwise the explicit colour index is
-                        // kept on the new line.
-                        if (Line2[i].Color.IsByLayer == true)
-                        {
-                            Util.Draw_LineDo(pr1, pr2, Line2[i].Layer, Line2[i].Linetype, -1);
+                            // A ByLayer colour is passed as -1. Otherwise the explicit colour index is
+                            // kept on the new line.
+                            if (Line2[i].Color.IsByLayer == true)
+                            {
+                                Util.Draw_LineDo(pr1, pr2, Line2[i].Layer, Line2[i].Linetype, -1);
+                            }
+                            else
+                            {
+                                Util.Draw_LineDo(pr1, pr2, Line2[i].Layer, Line2[i].Linetype, Line2[i].Color.ColorIndex);
+                            }
                         }
-                        else
-                        {
-                            Util.Draw_LineDo(pr1, pr2, Line2[i].Layer, Line2[i].Linetype, Line2[i].Color.ColorIndex);
-                        }
+                        // The Line objects are read while this transaction stays open, through the
+                        // pairing and the drawing of the joined lines.
+                        acTrans.Commit();
                     }
 
                     // The originals are erased only after every joined line has been drawn, and in
