@@ -235,9 +235,9 @@ namespace fendania
 
             string outtext = "";
 
+            using (doc.LockDocument())
             using (Transaction tr = db.TransactionManager.StartTransaction())
             {
-                doc.LockDocument();
                 Utils.SetFocusToDwgView();
 
                 // ask the user to select a TEXT object
@@ -306,9 +306,9 @@ namespace fendania
             PromptIntegerOptions entOpts;
             PromptIntegerResult entRes;
 
+            using (doc.LockDocument())
             using (Transaction tr = db.TransactionManager.StartTransaction())
             {
-                doc.LockDocument();
                 Utils.SetFocusToDwgView();
 
                 PromptIntegerOptions pio = new PromptIntegerOptions(prompt);

@@ -55,9 +55,9 @@ namespace fendania
                 {
                     int j = psr.Value.GetObjectIds().Count();
 
+                    using (doc.LockDocument())
                     using (Transaction tr = db.TransactionManager.StartTransaction())
                     {
-                        doc.LockDocument();
                         foreach (ObjectId id in psr.Value.GetObjectIds())
                         {
                             if (id.ObjectClass.DxfName == "TEXT")
@@ -196,10 +196,10 @@ namespace fendania
                 {
                     int j = psr.Value.GetObjectIds().Count();
                     
+                    using (doc.LockDocument())
                     using (Transaction tr = db.TransactionManager.StartTransaction())
                     {
                         
-                        doc.LockDocument();
                         foreach (ObjectId id in psr.Value.GetObjectIds())
                         {
 
@@ -259,9 +259,9 @@ namespace fendania
                 if (ppr_.Status == PromptStatus.OK)
                 {
                     int j = ppr_.Value.GetObjectIds().Count();
+                    using (doc.LockDocument())
                     using (Transaction tr = db.TransactionManager.StartTransaction())
                     {
-                        doc.LockDocument();
                         foreach (ObjectId id in ppr_.Value.GetObjectIds())
                         {
                             if (id.ObjectClass.DxfName == "TEXT")
