@@ -410,8 +410,7 @@ namespace fendania
         }
 
         /// <summary>
-        /// The layer argument is not applied, so the box goes on the current layer. Thickness is
-        /// the extrusion height, not the line width.
+        /// Thickness is the extrusion height, not the line width.
         /// </summary>
         public static void draw_box_do(double minX, double minY, double widthX, double widthY, string layer, int Thickness, int colorindex)
         {
@@ -421,6 +420,7 @@ namespace fendania
                 BlockTableRecord btr = trans.GetObject(acBlkTbl[BlockTableRecord.ModelSpace], OpenMode.ForWrite) as BlockTableRecord;
                 Polyline polyLine = draw_box(minX, minY, widthX, widthY);
                 polyLine.SetDatabaseDefaults();
+                polyLine.Layer = layer;
                 polyLine.Thickness = Thickness;
                 polyLine.ColorIndex = colorindex;
 
@@ -431,8 +431,7 @@ namespace fendania
         }
 
         /// <summary>
-        /// Here widthX and widthY are the end point coordinates, not offsets. SetDatabaseDefaults
-        /// runs after Layer is set, so the layer given is replaced by the current layer.
+        /// Here widthX and widthY are the end point coordinates, not offsets.
         /// </summary>
         public static Line Draw_LineDo(double minX, double minY, double widthX, double widthY, string layer_)
         {
@@ -444,9 +443,9 @@ namespace fendania
 
                 Line objLine1 = new Line(new Point3d(minX, minY, 0),
                                           new Point3d(widthX, widthY, 0));
-                objLine1.Layer = layer_;
                 // 새로 생성한 Entity(Line)의 속성初期化
                 objLine1.SetDatabaseDefaults();
+                objLine1.Layer = layer_;
                 // 도면에 등록한다.
                 btr.AppendEntity(objLine1);
                 trans.AddNewlyCreatedDBObject(objLine1, true);
