@@ -619,8 +619,8 @@ namespace fendania
         }
 
         /// <summary>
-        /// The POLYWINDOW branch also uses a crossing selection here, so both tags select entities
-        /// that only touch the box.
+        /// POLYWINDOW selects the entities wholly inside the box, POLYCROSS also those that only
+        /// touch it.
         /// </summary>
         public static PromptSelectionResult execFilter_Entity_all(SelectionFilter selFilter, Point3d minp_, Point3d maxp_, string seltag)
         {
@@ -632,7 +632,7 @@ namespace fendania
             if (seltag.Equals("POLYWINDOW")) {
                 Point3dCollection p3d = new Point3dCollection();
                 p3d = selectlter_PointCol(minp_, maxp_, seltag, 1);
-                prT = ed_.SelectCrossingPolygon(p3d, selFilter);
+                prT = ed_.SelectWindowPolygon(p3d, selFilter);
             }
             else if (seltag.Equals("POLYCROSS")) {
                 Point3dCollection p3d = new Point3dCollection();
@@ -665,9 +665,8 @@ namespace fendania
                 PromptSelectionResult res = execFilter_All_Poly(selFilter_ENTITY_LAYERNAME("LINE", layer, "1"), ptm, ptM, "POLYCROSS", 1);
 
                 if (res.Status == PromptStatus.OK && res.Value.GetObjectIds().Length > 0) {
-                    // When a line is hit, the original insPt_ is returned, not the step point that
-                    // found it.
-                    rpt = insPt_;
+                    // When a line is hit, the step point that found it is returned.
+                    rpt = insPt;
                     return rpt;
                 }
                 return rpt;
@@ -758,8 +757,8 @@ namespace fendania
 
         /// <summary>
         /// Selects everything inside a square of half-width addint around insPt and returns the
-        /// first selected object only if it is a Line. Any other type makes the cast throw, and the
-        /// exception is shown and then rethrown.
+        /// first selected object only if it is a Line. Any other type shows the retry message and
+        /// gives null.
         /// </summary>
         public static Line GetObjectId_Point(Transaction trans, Point3d insPt, int addint)
         {
@@ -777,7 +776,7 @@ namespace fendania
                 foreach (ObjectId obj in res.Value.GetObjectIds()) {
                     var item = trans.GetObject(obj, OpenMode.ForRead);
                     try {
-                        line = (Line)item;
+                        line = item as Line;
                         if (line != null) {
                             return line;
                         }
@@ -997,9 +996,8 @@ namespace fendania
 
 
         /// <summary>
-        /// Unlike the overload above, this one returns ObjectId.Null without inserting anything
-        /// when blockName is already defined, so it places a reference only on the first call for
-        /// each name.
+        /// Like the overload above, this one loads the definition only when blockName is not yet
+        /// defined, and places a reference on every call.
         /// </summary>
         public static ObjectId InsertBlock(Point3d insPt_, string filename,
                        string blockName, double ang,
@@ -1034,11 +1032,6 @@ namespace fendania
                         Util.InfoMsg("Error", "생성 에러1\n" + filename);
                         return outid;
                     }
-                }
-                else {
-                    // When the block already exists, the method returns here with ObjectId.Null
-                    // and no reference is added.
-                    return outid;
                 }
 
                 try {
@@ -1131,9 +1124,6 @@ namespace fendania
                         Util.InfoMsg("Error", "생성 에러1\n" + filename + ex.Message.ToString());
                         return outid;
                     }
-                }
-                else {
-                    return outid;
                 }
 
                 try {
