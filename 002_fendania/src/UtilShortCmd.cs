@@ -397,7 +397,6 @@ namespace fendania
                                     }
                                     catch (System.Exception ex)
                                     {
-                                        acTrans.Abort();
                                     }
                                 }
                                 else if (lineS != null)
@@ -417,7 +416,6 @@ namespace fendania
                                     }
                                     catch (System.Exception ex)
                                     {
-                                        acTrans.Abort();
                                     }
                                 }
                                 else
@@ -448,16 +446,14 @@ namespace fendania
                                     }
                                     catch (System.Exception ex)
                                     {
-                                        acTrans.Abort();
                                     }
                                 }
 
                             }
                             catch (System.Exception ex) { }
                         }
-                        // Each per-entity catch calls Abort, which would make this commit act on a
-                        // transaction that has already ended. That error is then caught by the
-                        // outer handler.
+                        // An entity that throws is passed over, and the others' changes are still
+                        // committed.
                         acTrans.Commit();
                     }
                 }

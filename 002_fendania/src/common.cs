@@ -84,8 +84,9 @@ namespace fendania
             }
             catch (System.Exception esx)
             {
-                ed.WriteMessage("\nDid not find entities");
-                Util.InfoMsg("error", "자료 없음!");
+                getTextData.Clear();
+                ed.WriteMessage("\n" + esx.Message);
+                Util.InfoMsg("error", esx.Message);
             }
 
             return getTextData;
@@ -235,8 +236,9 @@ namespace fendania
             }
             catch (System.Exception esx)
             {
-                ed.WriteMessage("\nDid not find entities");
-                Util.InfoMsg("error", "자료 없음!");
+                getTextData.Clear();
+                ed.WriteMessage("\n" + esx.Message);
+                Util.InfoMsg("error", esx.Message);
             }
             return getTextData;
         }
@@ -284,7 +286,8 @@ namespace fendania
             }
             catch (System.Exception esx)
             {
-                ed.WriteMessage("\nDid not find entities");
+                getTextData.Clear();
+                ed.WriteMessage("\n" + esx.Message);
             }
 
             return getTextData;
