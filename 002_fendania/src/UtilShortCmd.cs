@@ -1106,9 +1106,10 @@ namespace fendania
             string st = "";
             string t1 = "MiddleLeft";
 
-            // The selection made above is not handed over. JUSTIFYTEXT is sent as a command string
-            // and runs after this method returns. t1 is fixed at MiddleLeft whatever T1 holds.
-            st = "(command \"-JUSTIFYTEXT\" \"" + t1 + "\")(princ) ";  
+            // The selection made above is handed over as the previous selection set. JUSTIFYTEXT
+            // is sent as a command string and runs after this method returns. t1 is fixed at
+            // MiddleLeft whatever T1 holds.
+            st = "(command \"-JUSTIFYTEXT\" \"_P\" \"\" \"" + t1 + "\")(princ) ";  
 
             acDoc.SendStringToExecute(st, false, false, false);
         }
