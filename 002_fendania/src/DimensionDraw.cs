@@ -782,10 +782,10 @@ namespace fendania
                             doc.LockDocument();
 
                             BlockReference mBlockReference = tr.GetObject(per.ObjectId, OpenMode.ForRead) as BlockReference;
-                            tr.Dispose();
                             Point3d blockMinPoint = mBlockReference.Bounds.Value.MinPoint;
                             Point3d blockMaxPoint = mBlockReference.Bounds.Value.MaxPoint;
                             Scale3d s = mBlockReference.ScaleFactors;
+                            tr.Dispose();
                             // Only the X scale factor of the picked block becomes the drawing
                             // scale. It is saved under the INI key "dds_sacle", with that
                             // spelling, so set_paper reads it back.
@@ -1254,9 +1254,9 @@ namespace fendania
 
                         btr_.AppendEntity(curentEnt);
 
-                        // The exploded entities are registered with the outer transaction tr_,
-                        // while the inner transaction commits the erase.
-                        tr_.AddNewlyCreatedDBObject(curentEnt, true);
+                        // InsertBlock_doc has already committed tr_, so the exploded entities are
+                        // registered with the inner transaction, which also commits the erase.
+                        tr.AddNewlyCreatedDBObject(curentEnt, true);
                     }
 
                     // Erase the original BlockReference
@@ -1327,7 +1327,7 @@ namespace fendania
                     {
                         Entity curentEnt = (Entity)curent;
                         btr_.AppendEntity(curentEnt);
-                        tr_.AddNewlyCreatedDBObject(curentEnt, true);
+                        tr.AddNewlyCreatedDBObject(curentEnt, true);
                     }
 
                     // Erase the original BlockReference
