@@ -173,8 +173,7 @@ namespace fendania
         }
         /// <summary>
         /// Saves the current layer, switches to the DIM layer for drawing, then restores the saved
-        /// layer. Exceptions are swallowed, so if ap_dds throws, the restore step is skipped and
-        /// the DIM layer stays current.
+        /// layer. If ap_dds throws, the saved layer is restored too and the error is shown.
         /// </summary>
         [CommandMethod("sds")]
         public void ap_dds()
@@ -186,8 +185,10 @@ namespace fendania
                 dims.ap_dds();
                 Util.setCurrentLayer();
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                Util.setCurrentLayer();
+                Util.InfoMsg("error", ex.Message.ToString());
             }
         }
         /// <summary>
@@ -203,8 +204,10 @@ namespace fendania
                 dims.draw_dimension("SDR");
                 Util.setCurrentLayer();
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                Util.setCurrentLayer();
+                Util.InfoMsg("error", ex.Message.ToString());
             }
         }
         /// <summary>
