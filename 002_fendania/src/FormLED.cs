@@ -174,9 +174,12 @@ namespace fendania
                 if (this.tabSteps.SelectedIndex == 0)
                 {
                     AcColorComboBox.ColorItem item = (AcColorComboBox.ColorItem)this.dds_textcolor.Items[e.Index];
-                    e.Graphics.FillRectangle(new SolidBrush(item.Color), r2);
-                    e.Graphics.DrawRectangle(new Pen(System.Drawing.Color.Black), r2);
-                    e.Graphics.DrawString(item.ToString(), e.Font, new SolidBrush(e.ForeColor), e.Bounds.X + r2.Width + 4, e.Bounds.Y);
+                    using (SolidBrush fill = new SolidBrush(item.Color), fore = new SolidBrush(e.ForeColor))
+                    {
+                        e.Graphics.FillRectangle(fill, r2);
+                        e.Graphics.DrawRectangle(Pens.Black, r2);
+                        e.Graphics.DrawString(item.ToString(), e.Font, fore, e.Bounds.X + r2.Width + 4, e.Bounds.Y);
+                    }
                 }
             }
         }
@@ -283,7 +286,10 @@ namespace fendania
                 String imgpath_ = queryResult.Replace(".dwg", ".png");
                 if (System.IO.File.Exists(imgpath_))
                 {
-                    mediumImageList.Images.Add(new Bitmap(System.Drawing.Image.FromFile(imgpath_)));
+                    using (System.Drawing.Image png = System.Drawing.Image.FromFile(imgpath_))
+                    {
+                        mediumImageList.Images.Add(new Bitmap(png));
+                    }
                 }
                 else
                 {

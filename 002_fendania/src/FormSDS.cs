@@ -219,9 +219,12 @@ namespace fendania
             if (tabSteps.SelectedIndex == 0)
             {
                 AcColorComboBox.ColorItem item = (AcColorComboBox.ColorItem)dds_textcolor.Items[e.Index];
-                e.Graphics.FillRectangle(new SolidBrush(item.Color), rect);
-                e.Graphics.DrawRectangle(new Pen(Color.Black), rect);
-                e.Graphics.DrawString(item.ToString(), e.Font, new SolidBrush(e.ForeColor), e.Bounds.X + rect.Width + 4, e.Bounds.Y);
+                using (SolidBrush fill = new SolidBrush(item.Color), fore = new SolidBrush(e.ForeColor))
+                {
+                    e.Graphics.FillRectangle(fill, rect);
+                    e.Graphics.DrawRectangle(Pens.Black, rect);
+                    e.Graphics.DrawString(item.ToString(), e.Font, fore, e.Bounds.X + rect.Width + 4, e.Bounds.Y);
+                }
             }
         }
 
@@ -369,8 +372,11 @@ namespace fendania
                 string pathPng = exefolder.Replace(".dwg", ".png");
                 if (File.Exists(pathPng))
                 {
-                    Bitmap bitmap_ = new Bitmap(System.Drawing.Image.FromFile(pathPng));
-                    images.Images.Add(bitmap_);
+                    using (System.Drawing.Image png = System.Drawing.Image.FromFile(pathPng))
+                    {
+                        Bitmap bitmap_ = new Bitmap(png);
+                        images.Images.Add(bitmap_);
+                    }
                 }
                 else
                 {
