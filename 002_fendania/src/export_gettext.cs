@@ -100,10 +100,10 @@ namespace fendania
                 if (res.Status == PromptStatus.OK)
                 {
                     int ids = res.Value.GetObjectIds().Count();
+                    // The document is locked because the MText entries are opened for write.
+                    using (doc2.LockDocument())
                     using (Transaction tr = db2.TransactionManager.StartTransaction())
                     {
-                        // The document is locked because the MText entries are opened for write.
-                        doc2.LockDocument();
                         foreach (ObjectId id in res.Value.GetObjectIds())
                         {
                             if (id.ObjectClass.DxfName == "TEXT")
@@ -307,9 +307,9 @@ namespace fendania
 
             if (res.Status == PromptStatus.OK)
             {
+                using (doc.LockDocument())
                 using (Transaction tr = db.TransactionManager.StartTransaction())
                 {
-                    doc.LockDocument();
                     foreach (ObjectId id in res.Value.GetObjectIds())
                     {
                         if (id.ObjectClass.DxfName == "TEXT")
@@ -410,9 +410,9 @@ namespace fendania
                 if (res.Status == PromptStatus.OK)
                 {
                     int ids = res.Value.GetObjectIds().Count();
+                    using (doc.LockDocument())
                     using (Transaction tr = db.TransactionManager.StartTransaction())
                     {
-                        doc.LockDocument();
                         foreach (ObjectId id in res.Value.GetObjectIds())
                         {
                             Entity ent = tr.GetObject(id, OpenMode.ForWrite) as Entity;
@@ -460,14 +460,14 @@ namespace fendania
                         foreach (ObjectId id in res.Value.GetObjectIds())
                         {
                             Entity ent = tr.GetObject(id, OpenMode.ForWrite) as Entity;
-                            if (id.ObjectClass.DxfName == "TEXT")
+                            if (id.ObjectClass.DxfName == "TEXT" || id.ObjectClass.DxfName == "MTEXT")
                             {
-                                DBText ent2 = (DBText)tr.GetObject(id, OpenMode.ForRead);
+                                DBText ent2 = tr.GetObject(id, OpenMode.ForRead) as DBText;
                                 Matrix3d mt = Matrix3d.Rotation(rada, Vector3d.ZAxis, Point3d.Origin);
                                 mt = Matrix3d.Rotation(rada, Vector3d.ZAxis, pt2);
                                 ent.TransformBy(mt);
 
-                                var ent3 = ent as DBText;
+                                var ent3 = ent;
                                 if (ent3.Bounds != null)
                                 {
                                     var min1 = (Point3d)((Point3d)ent3.Bounds.Value.MinPoint);
@@ -481,7 +481,7 @@ namespace fendania
 
                                         var mintp = ent3.Bounds.Value.MinPoint;
                                         Point3d centerpoint = new Point3d(Convert.ToInt32(mintp.X), Convert.ToInt32(mintp.Y), 0);
-                                        rlist2.Add(ent3.TextString.Trim());
+                                        rlist2.Add((ent2 != null ? ent2.TextString : ((MText)ent).Text).Trim());
                                         ptsTextPos.Add(centerpoint);
                                     }
                                 }
@@ -565,10 +565,10 @@ namespace fendania
                 if (res.Status == PromptStatus.OK)
                 {
                     int ids = res.Value.GetObjectIds().Count();
+                    using (doc.LockDocument())
                     using (Transaction tr = db.TransactionManager.StartTransaction())
                     {
                         Polyline pl = null;
-                        doc.LockDocument();
                         foreach (ObjectId id in res.Value.GetObjectIds())
                         {
                             bool etc1 = false;
@@ -603,14 +603,14 @@ namespace fendania
                         foreach (ObjectId id in res.Value.GetObjectIds())
                         {
                             Entity ent = tr.GetObject(id, OpenMode.ForWrite) as Entity;
-                            if (id.ObjectClass.DxfName == "TEXT")
+                            if (id.ObjectClass.DxfName == "TEXT" || id.ObjectClass.DxfName == "MTEXT")
                             {
-                                DBText ent2 = (DBText)tr.GetObject(id, OpenMode.ForRead);
+                                DBText ent2 = tr.GetObject(id, OpenMode.ForRead) as DBText;
                                 Matrix3d mt = Matrix3d.Rotation(rada, Vector3d.ZAxis, Point3d.Origin);
                                 mt = Matrix3d.Rotation(rada, Vector3d.ZAxis, pt2);
                                 ent.TransformBy(mt);
 
-                                var ent3 = ent as DBText;
+                                var ent3 = ent;
                                 if (ent3.Bounds != null)
                                 {
                                     var min1 = (Point3d)((Point3d)ent3.Bounds.Value.MinPoint);
@@ -623,7 +623,7 @@ namespace fendania
 
                                         var mintp = ent3.Bounds.Value.MinPoint;
                                         Point3d centerpoint = new Point3d(Convert.ToInt32(mintp.X), Convert.ToInt32(mintp.Y), 0);
-                                        rlist2.Add(ent3.TextString.Trim());
+                                        rlist2.Add((ent2 != null ? ent2.TextString : ((MText)ent).Text).Trim());
                                         ptsTextPos.Add(centerpoint);
                                     }
                                 }

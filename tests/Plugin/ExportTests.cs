@@ -124,6 +124,33 @@ namespace Tests
         }
 
         [Fact]
+        public void Ap_dwg_names_a_turned_polyline_or_block_frame_by_its_texts_and_multiline_texts()
+        {
+            var db = host.Doc.Database;
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                var pl = new Polyline { Layer = "FORM", ColorIndex = 1, Closed = true };
+                foreach (var (x, y) in new[] { (12000, 0), (14970, 0), (14970, 4200), (12000, 4200) })
+                    pl.AddVertexAt(pl.NumberOfVertices, new Point2d(x, y), 0, 0, 0);
+                var bt = (BlockTable)tr.GetObject(db.BlockTableId, OpenMode.ForRead);
+                var ents = new List<Entity> { pl, new BlockReference(new Point3d(34970, 0, 0), bt["TITLE_A3"]) { Layer = "FORM", Rotation = Math.PI / 2 } };
+                foreach (var x in new[] { 12000, 32000 })
+                {
+                    ents.Add(new DBText { Position = new Point3d(x + 150, 750, 0), Rotation = -Math.PI / 2, Height = 100, TextString = "N" + x });
+                    ents.Add(new MText { Location = new Point3d(x + 400, 750, 0), Rotation = -Math.PI / 2, Attachment = AttachmentPoint.BottomLeft, TextHeight = 100, Contents = "M" + x });
+                }
+                var ms = (BlockTableRecord)tr.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForWrite);
+                foreach (var e in ents) { ms.AppendEntity(e); tr.AddNewlyCreatedDBObject(e, true); }
+                tr.Commit();
+            }
+            foreach (var x in new[] { 0, 20000 })
+                Ui.Run(() => host.Run(() => new expoprt().apd("DWG"), $"{x + 2100},3500", $"{x + 3400},3600", $"{x + 4150},3800", $"{x + 3400},3850",
+                    $"{x + 4150},4050", $"{x - 100},-100", $"{x + 16000},7000"), Dialog("rb3=", "eFolder_3=" + dir + "out"));
+            Assert.Contains("N12000 M12000.dwg", Files(dir + "out/dwg"));
+            Assert.Contains("N32000 M32000.dwg", Files(dir + "out/dwg"));
+        }
+
+        [Fact]
         public void Ap_pdf_plots_one_pdf_per_frame_into_the_pdf_folder_of_a_folder_named_dwg()
         {
             Directory.CreateDirectory(dir + "dwg_out");
