@@ -230,9 +230,9 @@ namespace fendania
                 Database db = doc.Database;
                 Editor ed = doc.Editor;
 
+                using (doc.LockDocument())
                 using (Transaction tr = db.TransactionManager.StartTransaction())
                 {
-                    doc.LockDocument();
 
                     BlockTable bt =
                             tr.GetObject(db.BlockTableId,
@@ -427,9 +427,9 @@ namespace fendania
                 Database db = doc.Database;
                 Editor ed = doc.Editor;
 
+                using (doc.LockDocument())
                 using (Transaction tr = db.TransactionManager.StartTransaction())
                 {
-                    doc.LockDocument();
 
                     BlockTable bt =
                             tr.GetObject(db.BlockTableId,
@@ -724,8 +724,8 @@ namespace fendania
         }
 
         /// <summary>
-        /// "P" when the bounds are taller than they are wide; square bounds or a null entity give
-        /// "L".
+        /// "P" when the bounds are taller than they are wide; square bounds, no bounds or a null
+        /// entity give "L".
         /// </summary>
         public string GetOrient(Entity acEnt)
         {
@@ -733,7 +733,7 @@ namespace fendania
 
             // 선택한 객체가 있으면
 
-            if (acEnt != null)
+            if (acEnt != null && acEnt.Bounds.HasValue)
             {
 
                 // 포인트 변수 선언
@@ -963,13 +963,13 @@ namespace fendania
                 {
                     int cntat = prRes.Value.GetObjectIds().Count();
 
+                    using (doc.LockDocument())
                     using (Transaction tr = db.TransactionManager.StartTransaction())
                     {
                         Polyline mPolylineselect = null;
 
                         // 작업시작 다이얼로그 박스 콜
 
-                        doc.LockDocument();
                         form1 = new FmProgress();
                         form1.SetProgressValue_title("1.준비 작업중..");
                         form1.maxr = cntat;
@@ -983,7 +983,7 @@ namespace fendania
                             i++;
                             form1.InitProgressBar1(i, i.ToString() + " / " + cntat.ToString());
 
-                            Entity ent2 = tr.GetObject(id, OpenMode.ForWrite) as Entity;
+                            Entity ent2 = tr.GetObject(id, OpenMode.ForRead) as Entity;
 
                             fileIds.Add(id);
                             mPolylineselect = ent2 as Polyline;
