@@ -1915,8 +1915,7 @@ namespace fendania
 
         /// <summary>
         /// Crossing selection, so any text touching the picked rectangle, grown by addvalue, is
-        /// restyled. Single-line text gets the named style, which is created empty if it is
-        /// missing.
+        /// restyled. Each text gets the named style, which is created empty if it is missing.
         /// </summary>
         public static void FilterSelectionSet_FONT(string fname, int addvalue)
         {
@@ -1981,37 +1980,34 @@ namespace fendania
                     {
                         if (sObj != null)
                         {
-                            DBText text = tr.GetObject(sObj.ObjectId, OpenMode.ForWrite) as DBText;
+                            DBText text = tr.GetObject(sObj.ObjectId, OpenMode.ForRead) as DBText;
+
+                            TextStyleTable tst = tr.GetObject(doc.Database.TextStyleTableId, OpenMode.ForRead) as TextStyleTable;
+
+                            if (!tst.Has(fname))
+                            {
+                                tst.UpgradeOpen();
+
+                                TextStyleTableRecord tstr = new TextStyleTableRecord();
+                                tstr.Name = fname;
+
+                                tst.Add(tstr);
+                                tr.AddNewlyCreatedDBObject(tstr, true);
+                            }
 
                             if (text != null)
                             {
-
-                                TextStyleTable tst = tr.GetObject(doc.Database.TextStyleTableId, OpenMode.ForWrite) as TextStyleTable;
-
-                                if (!tst.Has(fname))
-                                {
-                                    tst.UpgradeOpen();
-
-                                    TextStyleTableRecord tstr = new TextStyleTableRecord();
-                                    tstr.Name = fname;
-
-                                    tst.Add(tstr);
-                                    tr.AddNewlyCreatedDBObject(tstr, true);
-                                }
-
                                 text.UpgradeOpen();
                                 text.TextStyleId = tst[fname];
                             }
 
-                            MText mtext = tr.GetObject(sObj.ObjectId, OpenMode.ForWrite) as MText;
+                            MText mtext = tr.GetObject(sObj.ObjectId, OpenMode.ForRead) as MText;
 
                             if (mtext != null)
                             {
 
-                                TextStyleTable tst = tr.GetObject(doc.Database.TextStyleTableId, OpenMode.ForWrite) as TextStyleTable;
-
                                 BlockTableRecord ms = (BlockTableRecord)tr.GetObject(
-                                    SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForWrite);
+                                    mtext.OwnerId, OpenMode.ForWrite);
 
                                 // 여러줄 문자는 분해해서 문자 스타일 적용
                                 DBObjectCollection objs = new DBObjectCollection();
@@ -2030,8 +2026,7 @@ namespace fendania
 
                                         if (dbtext != null)
                                         {
-                                            // tst[fname] assumes the style already exists; only
-                                            // the DBText branch above creates it.
+                                            // A missing style was created above.
                                             dbtext.TextStyleId = tst[fname];
                                             ms.AppendEntity(ent);
                                             tr.AddNewlyCreatedDBObject(ent, true);

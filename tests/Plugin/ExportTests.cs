@@ -206,6 +206,24 @@ namespace Tests
         }
 
         [Fact]
+        public void Ap_fontreplace_gives_a_lone_multiline_text_of_a_layout_a_style_new_to_the_drawing()
+        {
+            var db = host.Doc.Database;
+            LayoutManager.Current.CurrentLayout = "Layout1";
+            using (var tr = db.TransactionManager.StartTransaction())
+            {
+                var m = new MText { Location = new Point3d(40000, 500, 0), TextHeight = 100, Contents = "M1" };
+                ((BlockTableRecord)tr.GetObject(db.CurrentSpaceId, OpenMode.ForWrite)).AppendEntity(m);
+                tr.AddNewlyCreatedDBObject(m, true);
+                tr.Commit();
+            }
+            Ui.Run(() => host.Run("ap_fontreplace", "39900,-100", "42000,1000"), Dialog("rbStyle=", "comStyle=굴림"));
+            using (var tr = db.TransactionManager.StartTransaction())
+                Assert.Equal(new[] { "M1" }, ((BlockTableRecord)tr.GetObject(db.CurrentSpaceId, OpenMode.ForRead)).Cast<ObjectId>()
+                    .Select(id => tr.GetObject(id, OpenMode.ForRead)).OfType<DBText>().Where(t => t.TextStyleName == "굴림").Select(t => t.TextString));
+        }
+
+        [Fact]
         public void Apm_gathers_the_picked_frames_side_by_side()
         {
             host.Run("apm", "40000,0", "22100,3500", "27100,3500", "ESC");
