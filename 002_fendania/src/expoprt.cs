@@ -2334,9 +2334,10 @@ namespace fendania
 
                 if (prRes.Status == PromptStatus.OK)
                 {
+                    using (doc.LockDocument())
                     using (Transaction tr = db.TransactionManager.StartTransaction())
                     {
-                        doc.LockDocument();
+                        BlockTableRecord btr = (BlockTableRecord)tr.GetObject(db.CurrentSpaceId, OpenMode.ForWrite);
 
                         foreach (ObjectId id in prRes.Value.GetObjectIds())
                         {
@@ -2354,11 +2355,18 @@ namespace fendania
                                         (BlockTableRecord)tr.GetObject(br.BlockTableRecord, OpenMode.ForRead);
 
                                     br.Explode(objs);
+
+                                    foreach (Entity piece in objs)
+                                    {
+                                        btr.AppendEntity(piece);
+                                        tr.AddNewlyCreatedDBObject(piece, true);
+                                    }
+                                    br.Erase();
                                 }
                             }
-
-                            tr.Commit();
                         }
+
+                        tr.Commit();
                     }
                 }
                 else

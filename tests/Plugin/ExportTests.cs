@@ -242,6 +242,15 @@ namespace Tests
         }
 
         [Fact]
+        public void Explode_area_replaces_each_block_of_the_window_by_its_pieces()
+        {
+            host.Run(() => new expoprt().FilterSelectionSet_explode(), "19000,-100", "30000,7000");
+            var all = Entities(host.Doc.Database);
+            Assert.Empty(all.OfType<BlockReference>());
+            Assert.Equal(7, all.OfType<Polyline>().Count());
+        }
+
+        [Fact]
         public void Mplot5_alone_plots_nothing_and_winplot5_writes_its_fixed_file()
         {
             string cwd = Directory.GetCurrentDirectory();
