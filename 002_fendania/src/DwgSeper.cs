@@ -64,9 +64,10 @@ namespace fendania
                     // SAVEAS.
                     object cmdecho = GrxCAD.ApplicationServices.Application.GetSystemVariable("CMDECHO");
 
-                    if (File.Exists(strFileNameNew) )
+                    if (File.Exists(strFileNameNew) && strFileNameNew != strFileName)
                     {
-                        // Removed first so SAVEAS does not stop at an overwrite prompt.
+                        // Removed first so SAVEAS does not stop at an overwrite prompt; the source
+                        // itself stays, and its prompt is answered yes below.
                         File.Delete(strFileNameNew);
                     }
                     Util.DelaySystem(100);
@@ -84,7 +85,7 @@ namespace fendania
                     string str_sa = ntqf;
                     // One queued script: set LTSCALE, save as the chosen format, restore CMDECHO,
                     // then close; lt_scale_ is inserted as raw LISP text.
-                    string sstrqw = "(setvar \"LTSCALE\" " + lt_scale_ + ")(setvar \"CMDECHO\" 0)(command \"_.SAVEAS\" \"" + tqfgg + "\" \"" + str_sa + "\")(setvar \"CMDECHO\" " + cmdecho.ToString() + ")(princ) (command \"_.CLOSE\" )(princ) ";
+                    string sstrqw = "(setvar \"LTSCALE\" " + lt_scale_ + ")(setvar \"CMDECHO\" 0)(command \"_.SAVEAS\" \"" + tqfgg + "\" \"" + str_sa + "\"" + (strFileNameNew == strFileName ? " \"_Y\"" : "") + ")(setvar \"CMDECHO\" " + cmdecho.ToString() + ")(princ) (command \"_.CLOSE\" )(princ) ";
 
                     doc1.SendStringToExecute(sstrqw, true, false, false);
                     Util.DelaySystem(100);
@@ -122,6 +123,8 @@ namespace fendania
                         // Reads into a side database with no document window, so the drawing is
                         // never shown.
                         db.ReadDwgFile(dwgfname, FileOpenMode.OpenForReadAndAllShare, false, null);
+                        // The file is read whole and let go, so that it can be saved over below.
+                        db.CloseInput(true);
                         using (var t = db.TransactionManager.StartTransaction())
                         {
                             var bt = t.GetObject(db.BlockTableId, OpenMode.ForRead) as BlockTable;

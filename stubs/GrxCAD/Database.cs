@@ -238,6 +238,9 @@ namespace GrxCAD.DatabaseServices
             DwgFile.Read(this, fileName);
         }
 
+        /// <summary>The file was read whole, so there is nothing left to let go.</summary>
+        public void CloseInput(bool closeFile) { }
+
         public void SaveAs(string fileName, DwgVersion version)
         {
             DwgFile.Write(this, fileName);

@@ -251,6 +251,15 @@ namespace Tests
         }
 
         [Fact]
+        public void A_drawing_outside_a_dwg0_folder_is_saved_over_itself_not_deleted()
+        {
+            var sep = new DwgSeper { dwgFiles = { dir + "frames.dwg" }, scales = { "1" } };
+            Ui.Run(() => host.Run(() => sep.do_act(0)));
+            Assert.True(File.Exists(dir + "frames.dwg"));
+            Assert.Contains(Application.HostCommands, c => c.Contains("frames.dwg\" \"_Y\")"));
+        }
+
+        [Fact]
         public void Mplot5_alone_plots_nothing_and_winplot5_writes_its_fixed_file()
         {
             string cwd = Directory.GetCurrentDirectory();
