@@ -230,9 +230,9 @@ namespace fendania
                 Database db = doc.Database;
                 Editor ed = doc.Editor;
 
+                using (doc.LockDocument())
                 using (Transaction tr = db.TransactionManager.StartTransaction())
                 {
-                    doc.LockDocument();
 
                     BlockTable bt =
                             tr.GetObject(db.BlockTableId,
@@ -427,9 +427,9 @@ namespace fendania
                 Database db = doc.Database;
                 Editor ed = doc.Editor;
 
+                using (doc.LockDocument())
                 using (Transaction tr = db.TransactionManager.StartTransaction())
                 {
-                    doc.LockDocument();
 
                     BlockTable bt =
                             tr.GetObject(db.BlockTableId,
@@ -724,8 +724,8 @@ namespace fendania
         }
 
         /// <summary>
-        /// "P" when the bounds are taller than they are wide; square bounds or a null entity give
-        /// "L".
+        /// "P" when the bounds are taller than they are wide; square bounds, no bounds or a null
+        /// entity give "L".
         /// </summary>
         public string GetOrient(Entity acEnt)
         {
@@ -733,7 +733,7 @@ namespace fendania
 
             // 선택한 객체가 있으면
 
-            if (acEnt != null)
+            if (acEnt != null && acEnt.Bounds.HasValue)
             {
 
                 // 포인트 변수 선언
@@ -963,13 +963,13 @@ namespace fendania
                 {
                     int cntat = prRes.Value.GetObjectIds().Count();
 
+                    using (doc.LockDocument())
                     using (Transaction tr = db.TransactionManager.StartTransaction())
                     {
                         Polyline mPolylineselect = null;
 
                         // 작업시작 다이얼로그 박스 콜
 
-                        doc.LockDocument();
                         form1 = new FmProgress();
                         form1.SetProgressValue_title("1.준비 작업중..");
                         form1.maxr = cntat;
@@ -983,7 +983,7 @@ namespace fendania
                             i++;
                             form1.InitProgressBar1(i, i.ToString() + " / " + cntat.ToString());
 
-                            Entity ent2 = tr.GetObject(id, OpenMode.ForWrite) as Entity;
+                            Entity ent2 = tr.GetObject(id, OpenMode.ForRead) as Entity;
 
                             fileIds.Add(id);
                             mPolylineselect = ent2 as Polyline;
@@ -1915,8 +1915,7 @@ namespace fendania
 
         /// <summary>
         /// Crossing selection, so any text touching the picked rectangle, grown by addvalue, is
-        /// restyled. Single-line text gets the named style, which is created empty if it is
-        /// missing.
+        /// restyled. Each text gets the named style, which is created empty if it is missing.
         /// </summary>
         public static void FilterSelectionSet_FONT(string fname, int addvalue)
         {
@@ -1981,37 +1980,34 @@ namespace fendania
                     {
                         if (sObj != null)
                         {
-                            DBText text = tr.GetObject(sObj.ObjectId, OpenMode.ForWrite) as DBText;
+                            DBText text = tr.GetObject(sObj.ObjectId, OpenMode.ForRead) as DBText;
+
+                            TextStyleTable tst = tr.GetObject(doc.Database.TextStyleTableId, OpenMode.ForRead) as TextStyleTable;
+
+                            if (!tst.Has(fname))
+                            {
+                                tst.UpgradeOpen();
+
+                                TextStyleTableRecord tstr = new TextStyleTableRecord();
+                                tstr.Name = fname;
+
+                                tst.Add(tstr);
+                                tr.AddNewlyCreatedDBObject(tstr, true);
+                            }
 
                             if (text != null)
                             {
-
-                                TextStyleTable tst = tr.GetObject(doc.Database.TextStyleTableId, OpenMode.ForWrite) as TextStyleTable;
-
-                                if (!tst.Has(fname))
-                                {
-                                    tst.UpgradeOpen();
-
-                                    TextStyleTableRecord tstr = new TextStyleTableRecord();
-                                    tstr.Name = fname;
-
-                                    tst.Add(tstr);
-                                    tr.AddNewlyCreatedDBObject(tstr, true);
-                                }
-
                                 text.UpgradeOpen();
                                 text.TextStyleId = tst[fname];
                             }
 
-                            MText mtext = tr.GetObject(sObj.ObjectId, OpenMode.ForWrite) as MText;
+                            MText mtext = tr.GetObject(sObj.ObjectId, OpenMode.ForRead) as MText;
 
                             if (mtext != null)
                             {
 
-                                TextStyleTable tst = tr.GetObject(doc.Database.TextStyleTableId, OpenMode.ForWrite) as TextStyleTable;
-
                                 BlockTableRecord ms = (BlockTableRecord)tr.GetObject(
-                                    SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForWrite);
+                                    mtext.OwnerId, OpenMode.ForWrite);
 
                                 // 여러줄 문자는 분해해서 문자 스타일 적용
                                 DBObjectCollection objs = new DBObjectCollection();
@@ -2030,8 +2026,7 @@ namespace fendania
 
                                         if (dbtext != null)
                                         {
-                                            // tst[fname] assumes the style already exists; only
-                                            // the DBText branch above creates it.
+                                            // A missing style was created above.
                                             dbtext.TextStyleId = tst[fname];
                                             ms.AppendEntity(ent);
                                             tr.AddNewlyCreatedDBObject(ent, true);
@@ -2339,9 +2334,10 @@ namespace fendania
 
                 if (prRes.Status == PromptStatus.OK)
                 {
+                    using (doc.LockDocument())
                     using (Transaction tr = db.TransactionManager.StartTransaction())
                     {
-                        doc.LockDocument();
+                        BlockTableRecord btr = (BlockTableRecord)tr.GetObject(db.CurrentSpaceId, OpenMode.ForWrite);
 
                         foreach (ObjectId id in prRes.Value.GetObjectIds())
                         {
@@ -2359,11 +2355,18 @@ namespace fendania
                                         (BlockTableRecord)tr.GetObject(br.BlockTableRecord, OpenMode.ForRead);
 
                                     br.Explode(objs);
+
+                                    foreach (Entity piece in objs)
+                                    {
+                                        btr.AppendEntity(piece);
+                                        tr.AddNewlyCreatedDBObject(piece, true);
+                                    }
+                                    br.Erase();
                                 }
                             }
-
-                            tr.Commit();
                         }
+
+                        tr.Commit();
                     }
                 }
                 else
