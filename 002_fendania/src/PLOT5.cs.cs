@@ -77,7 +77,7 @@ namespace fendania
 
         }
 
-        FmProgress form2 = new FmProgress();
+        FmProgress form2;
         public List<string> pdfPreview = new List<string>();
         public string devname = "ALNONO DWG To PDF.pc3";
         public string layout_name = "Model";
@@ -86,6 +86,7 @@ namespace fendania
         public void SetPlotSettingsAndPrint(string plotter_name, Layout layout, double scale, int copy_count = 1)
         {
 
+            form2 = new FmProgress();
             form2.SetProgressValue_title("3.PLOT 중..");
             form2.maxr = pdfPreview.Count();
             form2.Show();
