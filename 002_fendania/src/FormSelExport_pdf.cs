@@ -445,15 +445,15 @@ namespace fendania
         }
         #endregion
         /// <summary>
-        /// This handler is wired to comPrint and to all three paper-size boxes. It uses the
-        /// sender's selected index to look up papersizes, so papersizes must hold canonical names
-        /// in exactly the order the sender's items were added. With one entry or none,
+        /// This handler is wired to comPrint and to all three paper-size boxes. It uses a paper
+        /// box's selected index to look up papersizes, so papersizes must hold canonical names
+        /// in exactly the order the sender's items were added. For comPrint, or with no entry,
         /// comPaperSizeOri keeps its old text.
         /// </summary>
         private void comPrint_SelectedIndexChanged(object sender, EventArgs e)
         {
             var m = (ComboBox)sender;
-            if (papersizes.Count > 1)
+            if (papersizes.Count > 0 && m != comPrint)
             {
                 if (m.SelectedIndex >=0)
                     comPaperSizeOri.Text = papersizes[m.SelectedIndex];

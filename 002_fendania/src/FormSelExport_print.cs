@@ -459,8 +459,8 @@ namespace fendania
         {
             ComboBox c = (ComboBox)sender;
             // papersizes is filled in the same order as the combo items, so an index maps to its
-            // canonical name. With one entry or none, comPaperSizeOri keeps its earlier value.
-            if (this.papersizes.Count > 1)
+            // canonical name. With no entry, comPaperSizeOri keeps its earlier value.
+            if (this.papersizes.Count > 0)
             {
                 if (c.SelectedIndex >= 0)
                 {
