@@ -137,6 +137,14 @@ namespace Tests
         }
 
         [Fact]
+        public void Ap_pdf_keeps_the_picked_paper_when_the_printer_is_picked_again()
+        {
+            Ui.Run(() => host.Run(() => new expoprt().apd("PDF"), "2100,3500", "-100,-100", "10000,7000"), Dialog("rb1=", "eFolder=" + dir + "out", "eFile=D", "eno=1",
+                "comPrint=ALNONO DWG To PDF.pc3", "comPaperSize!", "comPaperSize#2", "comPrint#1", "comPrint#0", "comStyle=monochrome.ctb", "cMargin=0"));
+            Assert.Contains("(Media: ISO_full_bleed_A3_", File.ReadAllText(dir + "out/pdf/D 001.pdf"));
+        }
+
+        [Fact]
         public void Ap_print_sends_one_turned_sheet_per_frame_to_the_device()
         {
             string log = "";
@@ -147,6 +155,16 @@ namespace Tests
             Assert.Equal(3, sheets.Count);
             Assert.All(sheets, s => Assert.Contains("(Rotation: Degrees090)", s));
             Assert.Single(sheets, s => s.Contains("(Window: 5000,3500 9200,6470)") && s.Contains("(Media: A3"));
+        }
+
+        [Fact]
+        public void Ap_print_and_ap_pdf_plot_on_the_only_paper_of_a_device()
+        {
+            var steps = new[] { "rb1=", "eFolder=" + dir + "out", "eFile=D", "eno=1", "comPrint=ALNONO DWG To PDF22.pc3", "comPaperSize!", "comStyle=monochrome.ctb", "cMargin=0" };
+            Ui.Run(() => host.Run(() => new expoprt().apd("PRINT"), "2100,3500", "-100,-100", "10000,7000"), Dialog(steps.Skip(4).ToArray()));
+            Ui.Run(() => host.Run(() => new expoprt().apd("PDF"), "2100,3500", "-100,-100", "10000,7000"), Dialog(steps));
+            var plots = Directory.GetFiles(dir + "spool/ALNONO DWG To PDF22.pc3").Concat(Directory.GetFiles(dir + "out/pdf")).Select(File.ReadAllText);
+            Assert.Equal(6, plots.Count(s => s.Contains("(Media: User69633)")));
         }
 
         [Fact]
@@ -204,7 +222,7 @@ namespace Tests
             try
             {
                 Directory.SetCurrentDirectory(dir);
-                Assert.DoesNotContain("알림", host.Run("MPLOT5"));
+                Assert.DoesNotContain("알림", host.Run("MPLOT5") + host.Run("MPLOT5"));
                 Assert.False(Directory.Exists(dir + "spool"));
                 host.Run("winplot5", "0,3500", "4200,6470");
                 string pdf = File.ReadAllText(dir + "c:/11/aa2.pdf");
