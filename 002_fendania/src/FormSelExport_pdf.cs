@@ -222,10 +222,9 @@ namespace fendania
 
             // The transaction is never committed, so disposing it aborts and the layout opened for
             // write is left as it was.
+            using (doc.LockDocument())
             using (Transaction trans = database.TransactionManager.StartTransaction())
             {
-                doc.LockDocument();
-
                 LayoutManager layoutMgr = LayoutManager.Current;
                 ObjectId layId = layoutMgr.GetLayoutId(layoutMgr.CurrentLayout);
                 Layout lay = (Layout)trans.GetObject(layId, OpenMode.ForWrite);
@@ -315,35 +314,38 @@ namespace fendania
                     Layout lay = (Layout)trans.GetObject(layId, OpenMode.ForRead);
 
                     PlotSettings v_ps = new PlotSettings(lay.ModelType);
-                    v_ps.CopyFrom(lay);
-                    plotSetVdr.SetPlotConfigurationName(v_ps, pc3Name, null);
-                    plotSetVdr.RefreshLists(v_ps);
-
-
-                    StringCollection mediaNameColl = plotSetVdr.GetCanonicalMediaNameList(v_ps);
-                    foreach (string mediaName in mediaNameColl)
+                    using (v_ps)
                     {
-                        plotSetVdr.SetCanonicalMediaName(v_ps, mediaName);
+                        v_ps.CopyFrom(lay);
+                        plotSetVdr.SetPlotConfigurationName(v_ps, pc3Name, null);
+                        plotSetVdr.RefreshLists(v_ps);
 
-                        string mediaName1 = plotSetVdr.GetLocaleMediaName(v_ps, mediaName);
 
-                        // Both branches add the size, so every size the device reports is listed.
-                        if (mediaName1.Contains("ALNONO"))
+                        StringCollection mediaNameColl = plotSetVdr.GetCanonicalMediaNameList(v_ps);
+                        foreach (string mediaName in mediaNameColl)
                         {
+                            plotSetVdr.SetCanonicalMediaName(v_ps, mediaName);
+
+                            string mediaName1 = plotSetVdr.GetLocaleMediaName(v_ps, mediaName);
+
+                            // Both branches add the size, so every size the device reports is listed.
                             if (mediaName1.Contains("ALNONO"))
+                            {
+                                if (mediaName1.Contains("ALNONO"))
+                                {
+                                    if (tcidx == 0) comPaperSize.Items.Add(mediaName1);
+                                    if (tcidx == 1) comPaperSize_2.Items.Add(mediaName1);
+                                    if (tcidx == 2) comPaperSize_3.Items.Add(mediaName1);
+                                    papersizes.Add(mediaName);
+                                }
+                            }
+                            else
                             {
                                 if (tcidx == 0) comPaperSize.Items.Add(mediaName1);
                                 if (tcidx == 1) comPaperSize_2.Items.Add(mediaName1);
                                 if (tcidx == 2) comPaperSize_3.Items.Add(mediaName1);
                                 papersizes.Add(mediaName);
                             }
-                        }
-                        else
-                        {
-                            if (tcidx == 0) comPaperSize.Items.Add(mediaName1);
-                            if (tcidx == 1) comPaperSize_2.Items.Add(mediaName1);
-                            if (tcidx == 2) comPaperSize_3.Items.Add(mediaName1);
-                            papersizes.Add(mediaName);
                         }
                     }
                     trans.Commit();
