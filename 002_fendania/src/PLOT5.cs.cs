@@ -449,18 +449,17 @@ namespace fendania
                     ? PlotRotation.Degrees090
                     : PlotRotation.Degrees000;
 
-                // The first score uses whole-paper area. A candidate can win here even when it is
-                // later skipped for fitting neither way.
+                // A sheet too small in both orientations is dropped before it is scored, the
+                // costlier SetCanonicalMediaName call and the margin adjustment.
+                if (rotation_type == PlotRotation.Degrees090 && (height < need_layout_size.X || width < need_layout_size.Y))
+                    continue;
+
+                // The first score uses whole-paper area.
                 double offset = Math.Abs((width * height) - (need_layout_size.X * need_layout_size.Y));
                 if (string.IsNullOrEmpty(sel_media.Name) || offset < sel_media.Offset)
                 {
                     sel_media.Update(canonicalMediaName, offset, rotation_type);
                 }
-
-                // A sheet too small in both orientations is dropped before the costlier
-                // SetCanonicalMediaName call and the margin adjustment.
-                if (rotation_type == PlotRotation.Degrees090 && (height < need_layout_size.X || width < need_layout_size.Y))
-                    continue;
 
                 if (use_setCanonicalMediaName)
                 {
@@ -489,7 +488,7 @@ namespace fendania
                 }
             }
 
-            // If the device lists no media, sel_media.Name stays empty and is passed to
+            // If the device lists no media that fits, sel_media.Name stays empty and is passed to
             // SetCanonicalMediaName as is.
             psV.SetCanonicalMediaName(ps, sel_media.Name);
             psV.SetPlotRotation(ps, sel_media.Rotation);
@@ -621,13 +620,11 @@ namespace fendania
         public void WindowPlot()
         {
             // The output path, device and media are fixed for this command. BACKGROUNDPLOT is set
-            // here and only restored at the end of the method, so an early return at either corner
-            // prompt, or an exception, leaves it at 0.
+            // to 0 only once the settings are validated and restored after the plot, so a cancelled
+            // prompt or a missing device leaves it as it was; a failing plot engine leaves it at 0.
             string outfile = (@"c:\11\aa2.pdf");
             var plotdevice = "ALNONO DWG To PDF22.pc3";
             var mediaName = "User69633";
-            var bckplot = Application.GetSystemVariable("BACKGROUNDPLOT");
-            Application.SetSystemVariable("BACKGROUNDPLOT", 0);
             Document doc = Application.DocumentManager.MdiActiveDocument;
             Editor ed = doc.Editor;
             Database db = doc.Database;
@@ -673,10 +670,13 @@ namespace fendania
                 PlotInfoValidator piv = new PlotInfoValidator();
                 piv.MediaMatchingPolicy = MatchingPolicy.MatchEnabled;
                 piv.Validate(pInfo);
+                var bckplot = Application.GetSystemVariable("BACKGROUNDPLOT");
+                Application.SetSystemVariable("BACKGROUNDPLOT", 0);
                 if (PlotFactory.ProcessPlotState == ProcessPlotState.NotPlotting)
                 {
                     PlotEngine pEngine = PlotFactory.CreatePublishEngine();
                     PlotProgressDialog ppd3 = new PlotProgressDialog(false, 1, true);
+                    using (pEngine)
                     using (ppd3)
                     {
                         ppd3.set_PlotMsgString(PlotMessageIndex.DialogTitle, "Custom Plot Progress");
@@ -707,13 +707,12 @@ namespace fendania
                         ppd3.OnEndPlot();
                         pEngine.EndPlot(null);
                     }
-                    pEngine.Dispose();
                 }
                 else
                     ed.WriteMessage("\nAnother plot is in progress.");
+                Application.SetSystemVariable("BACKGROUNDPLOT", bckplot);
                 transaction.Commit();
             }
-            Application.SetSystemVariable("BACKGROUNDPLOT", bckplot);
         }
     }
 }
