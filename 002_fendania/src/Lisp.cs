@@ -163,10 +163,10 @@ namespace fendania
                         string _50_63_answer = "N";
                         string _64_answer = "Y";
                         string _65_answer = "N";
-                        // These assignments change the instance fields, so after one layout plot
-                        // every later model-space plot also answers "N" to saving changes.
-                        Proceed_with_plot = "Y";
-                        Save_changes = "N";
+                        // These locals hide the instance fields, so a later model-space plot
+                        // still answers "Y" to saving changes.
+                        string Proceed_with_plot = "Y";
+                        string Save_changes = "N";
 
                     command_tmp = "(setvar \"LTSCALE\" " + lt_scale_ + ")(setvar \"CMDECHO\" 0)";
                     doc.SendStringToExecute(command_tmp, true, false, false);
@@ -327,8 +327,8 @@ namespace fendania
                     string _50_63_answer11 = "N";
                     string _64_answer11 = "Y";
                     string _65_answer11 = "N";
-                    Proceed_with_plot = "Y";
-                    Save_changes = "N";
+                    string Proceed_with_plot = "Y";
+                    string Save_changes = "N";
                     // most of them follow the same order of the dialog pull-down menu 
                     // values in the quotations might need to be localized for foreign language acad versions
 
