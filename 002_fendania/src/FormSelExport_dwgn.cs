@@ -111,9 +111,9 @@ namespace fendania
             eFolder_2.Text = Util.read_ini("DWG", "folder2", "", 132, dbconn.ExePath + "Configinput.ini");
             eFolder_3.Text = Util.read_ini("DWG", "folder3", "", 132, dbconn.ExePath + "Configinput.ini");
 
-            // These ini reads replace the layer texts set just above.
-            eLayer1.Text = Util.read_ini("DWG", "layer1", "", 132, dbconn.ExePath + "Configinput.ini");
-            eLayer2.Text = Util.read_ini("DWG", "layer2", "", 132, dbconn.ExePath + "Configinput.ini");
+            // These ini reads replace the layer texts set just above; a missing key keeps them.
+            eLayer1.Text = Util.read_ini("DWG", "layer1", eLayer1.Text, 132, dbconn.ExePath + "Configinput.ini");
+            eLayer2.Text = Util.read_ini("DWG", "layer2", eLayer2.Text, 132, dbconn.ExePath + "Configinput.ini");
 
             // A 1-pixel fixed item size with flat buttons hides the tab headers, so only the radio
             // buttons switch pages.

@@ -50,7 +50,7 @@ namespace fendania
 
             eFile.Text = UtilP.GetFileName_Current("name");
 
-            // The ini reads further down replace both texts, even when the stored value is empty.
+            // The ini reads further down replace both texts, unless the key is missing.
             draw.getLayers("ALNONO", eLayer1);
             draw.getLayers("ALNONO", eLayer2);
             eLayer1.Text = "ALNONO 도면명";
@@ -97,8 +97,8 @@ namespace fendania
 
             comPaperSizeOri.Text = Util.read_ini("PDF", "PaperSizeOri", "", 132, dbconn.ExePath + "Configinput.ini");
 
-            eLayer1.Text = Util.read_ini("PDF", "layer1", "", 132, dbconn.ExePath + "Configinput.ini");
-            eLayer2.Text = Util.read_ini("PDF", "layer2", "", 132, dbconn.ExePath + "Configinput.ini");
+            eLayer1.Text = Util.read_ini("PDF", "layer1", eLayer1.Text, 132, dbconn.ExePath + "Configinput.ini");
+            eLayer2.Text = Util.read_ini("PDF", "layer2", eLayer2.Text, 132, dbconn.ExePath + "Configinput.ini");
             cMargin.Text = Util.read_ini("PDF", "margin", "", 132, dbconn.ExePath + "Configinput.ini");
 
             this.ActiveControl = btnOk; btnOk.Focus();
