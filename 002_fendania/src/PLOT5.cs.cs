@@ -260,9 +260,8 @@ namespace fendania
 
         /// <summary>
         /// This is the retry pass. It differs from the first pass in three ways: no progress
-        /// window, no SetPlotOrigin/SetPlotType/SetPlotWindowArea (so the layout's own plot type
-        /// and area are used), and extra rotation rules keyed on the media tag. It reports failure
-        /// in a message instead of retrying again.
+        /// window, no SetPlotOrigin (so the layout's own origin is kept), and extra rotation rules
+        /// keyed on the media tag. It reports failure in a message instead of retrying again.
         /// </summary>
         public void SetPlotSettingsAndPrint_single(string plotter_name, Layout layout,  double scale, int copy_count = 1)
         {
@@ -300,7 +299,8 @@ namespace fendania
                         matWcs2Dcs = Matrix3d.Rotation(-theView.ViewTwist, theView.ViewDirection, theView.Target) * matWcs2Dcs;
                         matWcs2Dcs = matWcs2Dcs.Inverse();
                         entExt.TransformBy(matWcs2Dcs);
-
+                        plotSetValidator.SetPlotWindowArea(plot_settings, new Extents2d(entExt.MinPoint.X, entExt.MinPoint.Y, entExt.MaxPoint.X, entExt.MaxPoint.Y));
+                        plotSetValidator.SetPlotType(plot_settings, PlotType.Window);
 
                         plotSetValidator.SetPlotConfigurationName(plot_settings, devname, media_name);
 
