@@ -50,7 +50,7 @@ namespace fendania
 
             eFile.Text = UtilP.GetFileName_Current("name");
 
-            // The ini reads further down replace both texts, even when the stored value is empty.
+            // The ini reads further down replace both texts, unless the key is missing.
             draw.getLayers("ALNONO", eLayer1);
             draw.getLayers("ALNONO", eLayer2);
             eLayer1.Text = "ALNONO 도면명";
@@ -97,8 +97,8 @@ namespace fendania
 
             comPaperSizeOri.Text = Util.read_ini("PDF", "PaperSizeOri", "", 132, dbconn.ExePath + "Configinput.ini");
 
-            eLayer1.Text = Util.read_ini("PDF", "layer1", "", 132, dbconn.ExePath + "Configinput.ini");
-            eLayer2.Text = Util.read_ini("PDF", "layer2", "", 132, dbconn.ExePath + "Configinput.ini");
+            eLayer1.Text = Util.read_ini("PDF", "layer1", eLayer1.Text, 132, dbconn.ExePath + "Configinput.ini");
+            eLayer2.Text = Util.read_ini("PDF", "layer2", eLayer2.Text, 132, dbconn.ExePath + "Configinput.ini");
             cMargin.Text = Util.read_ini("PDF", "margin", "", 132, dbconn.ExePath + "Configinput.ini");
 
             this.ActiveControl = btnOk; btnOk.Focus();
@@ -222,10 +222,9 @@ namespace fendania
 
             // The transaction is never committed, so disposing it aborts and the layout opened for
             // write is left as it was.
+            using (doc.LockDocument())
             using (Transaction trans = database.TransactionManager.StartTransaction())
             {
-                doc.LockDocument();
-
                 LayoutManager layoutMgr = LayoutManager.Current;
                 ObjectId layId = layoutMgr.GetLayoutId(layoutMgr.CurrentLayout);
                 Layout lay = (Layout)trans.GetObject(layId, OpenMode.ForWrite);
@@ -315,35 +314,38 @@ namespace fendania
                     Layout lay = (Layout)trans.GetObject(layId, OpenMode.ForRead);
 
                     PlotSettings v_ps = new PlotSettings(lay.ModelType);
-                    v_ps.CopyFrom(lay);
-                    plotSetVdr.SetPlotConfigurationName(v_ps, pc3Name, null);
-                    plotSetVdr.RefreshLists(v_ps);
-
-
-                    StringCollection mediaNameColl = plotSetVdr.GetCanonicalMediaNameList(v_ps);
-                    foreach (string mediaName in mediaNameColl)
+                    using (v_ps)
                     {
-                        plotSetVdr.SetCanonicalMediaName(v_ps, mediaName);
+                        v_ps.CopyFrom(lay);
+                        plotSetVdr.SetPlotConfigurationName(v_ps, pc3Name, null);
+                        plotSetVdr.RefreshLists(v_ps);
 
-                        string mediaName1 = plotSetVdr.GetLocaleMediaName(v_ps, mediaName);
 
-                        // Both branches add the size, so every size the device reports is listed.
-                        if (mediaName1.Contains("ALNONO"))
+                        StringCollection mediaNameColl = plotSetVdr.GetCanonicalMediaNameList(v_ps);
+                        foreach (string mediaName in mediaNameColl)
                         {
+                            plotSetVdr.SetCanonicalMediaName(v_ps, mediaName);
+
+                            string mediaName1 = plotSetVdr.GetLocaleMediaName(v_ps, mediaName);
+
+                            // Both branches add the size, so every size the device reports is listed.
                             if (mediaName1.Contains("ALNONO"))
+                            {
+                                if (mediaName1.Contains("ALNONO"))
+                                {
+                                    if (tcidx == 0) comPaperSize.Items.Add(mediaName1);
+                                    if (tcidx == 1) comPaperSize_2.Items.Add(mediaName1);
+                                    if (tcidx == 2) comPaperSize_3.Items.Add(mediaName1);
+                                    papersizes.Add(mediaName);
+                                }
+                            }
+                            else
                             {
                                 if (tcidx == 0) comPaperSize.Items.Add(mediaName1);
                                 if (tcidx == 1) comPaperSize_2.Items.Add(mediaName1);
                                 if (tcidx == 2) comPaperSize_3.Items.Add(mediaName1);
                                 papersizes.Add(mediaName);
                             }
-                        }
-                        else
-                        {
-                            if (tcidx == 0) comPaperSize.Items.Add(mediaName1);
-                            if (tcidx == 1) comPaperSize_2.Items.Add(mediaName1);
-                            if (tcidx == 2) comPaperSize_3.Items.Add(mediaName1);
-                            papersizes.Add(mediaName);
                         }
                     }
                     trans.Commit();
@@ -445,15 +447,15 @@ namespace fendania
         }
         #endregion
         /// <summary>
-        /// This handler is wired to comPrint and to all three paper-size boxes. It uses the
-        /// sender's selected index to look up papersizes, so papersizes must hold canonical names
-        /// in exactly the order the sender's items were added. With one entry or none,
+        /// This handler is wired to comPrint and to all three paper-size boxes. It uses a paper
+        /// box's selected index to look up papersizes, so papersizes must hold canonical names
+        /// in exactly the order the sender's items were added. For comPrint, or with no entry,
         /// comPaperSizeOri keeps its old text.
         /// </summary>
         private void comPrint_SelectedIndexChanged(object sender, EventArgs e)
         {
             var m = (ComboBox)sender;
-            if (papersizes.Count > 1)
+            if (papersizes.Count > 0 && m != comPrint)
             {
                 if (m.SelectedIndex >=0)
                     comPaperSizeOri.Text = papersizes[m.SelectedIndex];
