@@ -27,7 +27,7 @@ namespace Tests
         public void Uninstall_cleans_the_script_the_trusted_paths_the_licence_and_the_key()
         {
             string script = dir + "startup.lsp";
-            File.WriteAllText(script, "(setq a 1)\n(command \"netload\" \"" + dir + "fendania.dll\")\n(setq b 2)\nfendania\n");
+            File.WriteAllText(script, "(command \"netload\" \"" + dir + "fendania.dll\")\n(setq a 1)\n(setq b 2)\nfendania\n");
             File.WriteAllText(dir + "lic.txt", "x");
             using (var k = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\CadProfileTest\Variables"))
                 k.SetValue("TRUSTEDPATHS", "/opt/a;" + dir + ";/opt/b");

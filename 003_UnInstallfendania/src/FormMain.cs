@@ -125,9 +125,10 @@ namespace UnInstallfendania
                 int cnt = 0;
                 foreach (string line in lines)
                 {
-                    // Lines are kept unfiltered until the first non-empty one is kept. After that,
-                    // any line containing r1 to r4 is dropped.
-                    if (repLine == "")
+                    // Lines are kept unfiltered until the first non-empty one is kept, except one
+                    // containing r1 (the plug-in's name). After that, any line containing r1 to r4
+                    // is dropped.
+                    if (repLine == "" && !line.Contains(r1))
                     {
                         repLine = line;
                     }
