@@ -69,14 +69,15 @@ namespace fendania
                 {
 
                     // With FILEDIA at 0, the command takes the file name from the command line
-                    // instead of opening a file dialog.
+                    // instead of opening a file dialog; the user's value is set back after it.
+                    object fdlg = Application.GetSystemVariable("FILEDIA");
                     Application.SetSystemVariable("FILEDIA", 0);
                     Application.UnloadPartialMenu(vstr_cui_genset.ToLower());
                     // SendStringToExecute only queues the command, so the load runs after this
                     // method returns and the flag below is written before the menu is actually
-                    // loaded. The quotes keep paths with spaces intact, and the trailing space
-                    // ends the command like Enter.
-                    document.SendStringToExecute("_.cuiload \"" + vstr_cui_genset + "\" ", false, false, false);
+                    // loaded. The quotes keep paths with spaces intact, and a space ends the
+                    // command and then the setvar, like Enter.
+                    document.SendStringToExecute("_.cuiload \"" + vstr_cui_genset + "\" (setvar \"FILEDIA\" " + fdlg + ") ", false, false, false);
 
                     UtilWF.Add_Text2(dbconn.ExePath + "loadcuix.txt", "yes");
                 }
@@ -101,7 +102,7 @@ namespace fendania
                 Application.SetSystemVariable("CMDECHO", 0);
                 Application.SetSystemVariable("FILEDIA", 0);
 
-                document.SendStringToExecute("_.cuiunload \"" + vstr_cui_genset + "\" ", false, false, false);
+                document.SendStringToExecute("_.cuiunload \"" + vstr_cui_genset + "\" (setvar \"CMDECHO\" " + echo + ")(setvar \"FILEDIA\" " + fdlg + ") ", false, false, false);
             }
             catch (System.Exception e)
             {

@@ -75,7 +75,7 @@ namespace Tests
 
             Assert.Equal(dir, dbconn.ExePath);
             Assert.Equal("yes", File.ReadAllText(dir + "loadcuix.txt"));
-            Assert.Equal(new[] { "_.cuiload \"" + dir + "fendania.cuix\"", "(load \"C:\\\\fendania\\\\BinA\\\\sasacgs.lsp\")" },
+            Assert.Equal(new[] { "_.cuiload \"" + dir + "fendania.cuix\" (setvar \"FILEDIA\" 1)", "(load \"C:\\\\fendania\\\\BinA\\\\sasacgs.lsp\")" },
                 Application.HostCommands.Skip(before));
             Assert.Equal(PlotSettingsValidator.Current.GetPlotDeviceList().Cast<string>(), File.ReadAllLines(dir + "printc.txt"));
             Assert.Contains("monochrome.ctb", File.ReadAllLines(dir + "stylec.txt"));
@@ -99,9 +99,13 @@ namespace Tests
         {
             File.WriteAllText(dir + "loadcuix.txt", "yes");
             int before = Application.HostCommands.Count;
-            host.Run("smenu");
-            host.Run("ap_unmenu");
-            Assert.Equal(new[] { "_.cuiload \"" + dir + "fendania.cuix\"", "_.cuiunload \"" + dir + "fendania.cuix\"" },
+            foreach (string command in new[] { "smenu", "ap_unmenu" })
+            {
+                Application.SetSystemVariable("FILEDIA", 1);   // the user's, as the CAD's run of the queued setvar leaves it
+                host.Run(command);
+            }
+            Assert.Equal(new[] { "_.cuiload \"" + dir + "fendania.cuix\" (setvar \"FILEDIA\" 1)",
+                "_.cuiunload \"" + dir + "fendania.cuix\" (setvar \"CMDECHO\" 1)(setvar \"FILEDIA\" 1)" },
                 Application.HostCommands.Skip(before));
             Assert.Equal("yes", File.ReadAllText(dir + "loadcuix.txt"));
         }
