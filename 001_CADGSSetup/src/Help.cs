@@ -32,7 +32,7 @@ namespace CADGS_Setup
             }
             foreach (string str1 in helpdata.Split('\n'))
             {
-                if (str1.Contains(str))
+                if (str1.Contains(str) && str1.Contains("="))
                 {
                     sRet = str1.Split('=')[1].Trim();
                 }

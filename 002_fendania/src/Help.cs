@@ -30,11 +30,11 @@ namespace fendania
             }
 
 
-            // Every line containing str is matched and the last match wins. A matching line with
-            // no '=' throws IndexOutOfRangeException, which this method does not catch.
+            // Every line containing str and an '=' is matched and the last match wins; a line
+            // with no '=' (a heading) is skipped.
             foreach (string item in helpdata.Split('\n'))
             {
-                if (item.Contains(str))
+                if (item.Contains(str) && item.Contains("="))
                 {
                     data = (item.Split('=')[1]).Trim();
                 }

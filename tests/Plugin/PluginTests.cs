@@ -67,7 +67,7 @@ namespace Tests
         public void Fendania_reads_its_folder_loads_the_menu_lists_the_devices_makes_the_layers_and_fetches_the_help()
         {
             File.WriteAllText(dir + "Configinput.ini", "[HELP]\nURL=" + new Uri(dir).AbsoluteUri + "\nTXT=help.txt\n");
-            File.WriteAllText(dir + "help.txt", "LE=3\n");
+            File.WriteAllText(dir + "help.txt", "[LE]\nLE=3\n");
             dbconn.ExePath = "";
             int before = Application.HostCommands.Count;
 
@@ -80,7 +80,8 @@ namespace Tests
             Assert.Equal(PlotSettingsValidator.Current.GetPlotDeviceList().Cast<string>(), File.ReadAllLines(dir + "printc.txt"));
             Assert.Contains("monochrome.ctb", File.ReadAllLines(dir + "stylec.txt"));
             Assert.Subset(Layers().ToHashSet(), Standard.ToHashSet());
-            Assert.Equal("LE=3\n", fendania.Help.helpdata);
+            Assert.Equal("[LE]\nLE=3\n", fendania.Help.helpdata);
+            Assert.Equal("3", new fendania.Help().fileread("LE"));
         }
 
         [Fact]
