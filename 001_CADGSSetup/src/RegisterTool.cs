@@ -13,7 +13,7 @@ namespace CADGS_Setup
             try
             {
                 string sAppRegKey = @"SOFTWARE\" + foldername;
-                RegistryKey oAppRegKey = Registry.CurrentUser.OpenSubKey(sAppRegKey);
+                using RegistryKey oAppRegKey = Registry.CurrentUser.OpenSubKey(sAppRegKey);
                 if (oAppRegKey == null)
                 {
                     sValue_ = "";
@@ -33,10 +33,9 @@ namespace CADGS_Setup
             string sValue = "";
 
             string sAppRegKey;
-            RegistryKey oAppRegKey;
 
             sAppRegKey = @"SOFTWARE\" + foldername;
-            oAppRegKey = Registry.CurrentUser.OpenSubKey(sAppRegKey);
+            using RegistryKey oAppRegKey = Registry.CurrentUser.OpenSubKey(sAppRegKey);
 
             if (oAppRegKey == null)
             {
@@ -100,7 +99,7 @@ namespace CADGS_Setup
         public void WriteUserReg(string foldername, string keyName, string keyvalue)
         {
             string sAppRegKey = @"SOFTWARE\" + foldername;
-            RegistryKey oAppRegKey = Registry.CurrentUser.CreateSubKey(sAppRegKey);
+            using RegistryKey oAppRegKey = Registry.CurrentUser.CreateSubKey(sAppRegKey);
             if (oAppRegKey == null)
             {
                 return;

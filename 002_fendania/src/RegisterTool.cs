@@ -13,10 +13,10 @@ namespace fendania
             // The path is relative to HKEY_CURRENT_USER\SOFTWARE, so a folder name of "A\B" opens
             // HKCU\SOFTWARE\A\B.
             string regKey = @"SOFTWARE\" + foldername;
-            RegistryKey rk = Registry.CurrentUser.OpenSubKey(regKey);
+            using RegistryKey rk = Registry.CurrentUser.OpenSubKey(regKey);
             if (rk == null)
                 return null;
-            string keyValue = rk.GetValue(keyName).ToString();
+            string keyValue = rk.GetValue(keyName)?.ToString();
             return keyValue;
         }
         /// <summary>
@@ -29,7 +29,7 @@ namespace fendania
             string Result = "";
             string keyValue = "";
             string regKey = @"SOFTWARE\" + foldername;
-            RegistryKey rk = Registry.CurrentUser.OpenSubKey(regKey);
+            using RegistryKey rk = Registry.CurrentUser.OpenSubKey(regKey);
             if (rk == null)
                 return Result;
             if(rk != null)
@@ -79,7 +79,7 @@ namespace fendania
                 using (RegistryKey skey = rk.OpenSubKey(foldername))
                 {
                     if (skey != null)
-                        Result = (string)skey.GetValue("");
+                        Result = (string)skey.GetValue(keyName);
                 }
             }
             return Result;
@@ -91,7 +91,7 @@ namespace fendania
         {
             string regKey = @"SOFTWARE\" + foldername;
             // Opens the key for writing, creating it and any missing parent keys first.
-            RegistryKey rk=Registry.CurrentUser.CreateSubKey(regKey);
+            using RegistryKey rk=Registry.CurrentUser.CreateSubKey(regKey);
             if (rk == null)
                 return;
 
