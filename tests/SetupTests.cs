@@ -197,5 +197,19 @@ namespace Tests
             Assert.False(File.Exists(FSMain.exepathbin + "lic.txt"));
             Application.DoEvents();   // takes up the trial's Application.Exit
         }
+
+        [Fact]
+        public void A_new_user_whose_name_lacks_a_part_is_refused_and_not_saved()
+        {
+            Login login = null;
+            Ui.Run(() => login = new Login("", ""));
+            FSMain.database = FirestoreDb.Create("test" + Guid.NewGuid().ToString("N"));
+            FSMain.database.Collection("config").Document("base").SetAsync(new Dictionary<string, object> { { "sido1", "" }, { "sido2", "" } }).Wait();
+            (FSMain.Fuserid, FSMain.FName) = ("new", "sasacap_1_name");
+            var texts = Ui.Run(() => typeof(Login).GetMethod("GetSpecificData_Users", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(login, new object[] { "users", "new" }));
+            Application.DoEvents();
+            Assert.StartsWith("정상적이지 않습니다", Assert.Single(texts));
+            Assert.Null(User("new"));
+        }
     }
 }

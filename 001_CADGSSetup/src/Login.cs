@@ -98,6 +98,11 @@ namespace CADGS_Setup
                     { 
                         //사용자가 없으므로 저장한다
                         string[] str = FSMain.FName.Split(new string[] { "_" }, StringSplitOptions.None);
+                        if (str.Length < 4)
+                        {
+                            Util.InfoMsg("알림", "정상적이지 않습니다(AutoPlot)!\n 일부기능이 제한되오니 구매후 사용바랍니다.\n문의전화(000-000-0000) \n");
+                            Application.Exit(); return;
+                        }
 
                         Task<bool> ret = await Task.WhenAny(FSMain.save_user(email, passwd, str[0], str[1], str[2], str[3], str[3]));
                         Util.Delay(1000);
