@@ -43,19 +43,23 @@ namespace Tests
         static void Click(Form f, string button) => Ui.Find<Button>(f, button).PerformClick();
 
         [Fact]
-        public void Login_refuses_short_input_and_the_sign_in_service_refuses_without_writing_a_licence()
+        public void Login_fills_in_the_saved_sign_in_refuses_short_input_and_the_sign_in_service_refuses_without_writing_a_licence()
         {
+            Directory.CreateDirectory(FSMain.ExePath);
+            Util.add_ini("Login", "email", "a@b.c", FSMain.ExePath + "opt.ini");
+            Util.add_ini("Login", "password", Util.protect("123456"), FSMain.ExePath + "opt.ini");
             var form = new FormLogin();
+            string filled = null;
             form.Shown += (s, e) =>
             {
-                Ui.Find<TextBox>(form, "email").Text = "a@b.c";
-                Ui.Find<TextBox>(form, "passwd").Text = "123456";
+                filled = Ui.Find<TextBox>(form, "email").Text + " " + Ui.Find<TextBox>(form, "passwd").Text;
                 Click(form, "btnLogin");
                 Ui.Find<TextBox>(form, "email").Text = "user@mail.example";
                 Click(form, "btnLogin");
             };
             var texts = Ui.Show(form);
 
+            Assert.Equal("a@b.c 123456", filled);
             Assert.Equal(2, texts.Count);
             Assert.Equal("이메일과 비밀번호를 정확히 입력하세요!", texts[0]);
             Assert.StartsWith("로그인에 실패하였습니다.\n", texts[1]);

@@ -103,7 +103,7 @@ namespace CADGS_Setup
             if (FSMain.sLicense.Count < 1)
             {
                 email.Text = Util.read_ini("Login", "email", "1", 132, FSMain.ExePath + "opt.ini").ToString();
-                passwd.Text = Util.read_ini("Login", "password", "1", 132, FSMain.ExePath + "opt.ini").ToString();
+                passwd.Text = Util.unprotect(Util.read_ini("Login", "password", "1", 1024, FSMain.ExePath + "opt.ini").ToString());
             }
             else
             {

@@ -18,7 +18,7 @@ namespace CADGS_Setup
             if (File.Exists(FSMain.ExePath + "opt.ini"))
             {
                 email.Text = Util.read_ini("Login", "email", "", 132, FSMain.ExePath + "opt.ini");
-                passwd.Text = Util.read_ini("Login", "password", "", 132, FSMain.ExePath + "opt.ini");
+                passwd.Text = Util.unprotect(Util.read_ini("Login", "password", "", 1024, FSMain.ExePath + "opt.ini"));
             }
         }
 

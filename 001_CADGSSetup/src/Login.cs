@@ -42,7 +42,7 @@ namespace CADGS_Setup
                 if (task != null && FSMain.Fuserid.Length > 10)
                 {
                     Util.add_ini("Login", "email", FSMain.Femail, FSMain.ExePath + "opt.ini");
-                    Util.add_ini("Login", "password", FSMain.Fpasswd, FSMain.ExePath + "opt.ini");
+                    Util.add_ini("Login", "password", Util.protect(FSMain.Fpasswd), FSMain.ExePath + "opt.ini");
 
                     if (FSMain.FIsEmailVerified.Equals("False"))
                     {

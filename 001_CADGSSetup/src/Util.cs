@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Runtime.InteropServices;
+using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
 
@@ -52,6 +53,25 @@ namespace CADGS_Setup
         public static string de(string str)
         {
             return new DESDll().ende("de", DesKey, str);
+        }
+
+        // opt.ini 의 비밀번호 : 이 사용자만 풀 수 있게 DPAPI 로 감싼다
+        public static string protect(string str)
+        {
+            return Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(str), null, DataProtectionScope.CurrentUser));
+        }
+
+        // 감싸지 않은 값 (이전 opt.ini, 기본값) 은 그대로
+        public static string unprotect(string str)
+        {
+            try
+            {
+                return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(str), null, DataProtectionScope.CurrentUser));
+            }
+            catch (Exception)
+            {
+                return str;
+            }
         }
 
         // date - fromDate 의 일수 (yyyy-MM-dd)
