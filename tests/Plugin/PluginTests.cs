@@ -67,7 +67,7 @@ namespace Tests
         public void Fendania_reads_its_folder_loads_the_menu_lists_the_devices_makes_the_layers_and_fetches_the_help()
         {
             File.WriteAllText(dir + "Configinput.ini", "[HELP]\nURL=" + new Uri(dir).AbsoluteUri + "\nTXT=help.txt\n");
-            File.WriteAllText(dir + "help.txt", "LE=3\n");
+            File.WriteAllText(dir + "help.txt", "[LE]\nLE=3\n");
             dbconn.ExePath = "";
             int before = Application.HostCommands.Count;
 
@@ -75,12 +75,13 @@ namespace Tests
 
             Assert.Equal(dir, dbconn.ExePath);
             Assert.Equal("yes", File.ReadAllText(dir + "loadcuix.txt"));
-            Assert.Equal(new[] { "_.cuiload \"" + dir + "fendania.cuix\"", "(load \"C:\\\\fendania\\\\BinA\\\\sasacgs.lsp\")" },
+            Assert.Equal(new[] { "_.cuiload \"" + dir + "fendania.cuix\" (setvar \"FILEDIA\" 1)", "(load \"C:\\\\fendania\\\\BinA\\\\sasacgs.lsp\")" },
                 Application.HostCommands.Skip(before));
             Assert.Equal(PlotSettingsValidator.Current.GetPlotDeviceList().Cast<string>(), File.ReadAllLines(dir + "printc.txt"));
             Assert.Contains("monochrome.ctb", File.ReadAllLines(dir + "stylec.txt"));
             Assert.Subset(Layers().ToHashSet(), Standard.ToHashSet());
-            Assert.Equal("LE=3\n", fendania.Help.helpdata);
+            Assert.Equal("[LE]\nLE=3\n", fendania.Help.helpdata);
+            Assert.Equal("3", new fendania.Help().fileread("LE"));
         }
 
         [Fact]
@@ -99,9 +100,13 @@ namespace Tests
         {
             File.WriteAllText(dir + "loadcuix.txt", "yes");
             int before = Application.HostCommands.Count;
-            host.Run("smenu");
-            host.Run("ap_unmenu");
-            Assert.Equal(new[] { "_.cuiload \"" + dir + "fendania.cuix\"", "_.cuiunload \"" + dir + "fendania.cuix\"" },
+            foreach (string command in new[] { "smenu", "ap_unmenu" })
+            {
+                Application.SetSystemVariable("FILEDIA", 1);   // the user's, as the CAD's run of the queued setvar leaves it
+                host.Run(command);
+            }
+            Assert.Equal(new[] { "_.cuiload \"" + dir + "fendania.cuix\" (setvar \"FILEDIA\" 1)",
+                "_.cuiunload \"" + dir + "fendania.cuix\" (setvar \"CMDECHO\" 1)(setvar \"FILEDIA\" 1)" },
                 Application.HostCommands.Skip(before));
             Assert.Equal("yes", File.ReadAllText(dir + "loadcuix.txt"));
         }
