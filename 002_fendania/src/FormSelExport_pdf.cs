@@ -314,32 +314,22 @@ namespace fendania
                     Layout lay = (Layout)trans.GetObject(layId, OpenMode.ForRead);
 
                     PlotSettings v_ps = new PlotSettings(lay.ModelType);
-                    using (v_ps)
+                    v_ps.CopyFrom(lay);
+                    plotSetVdr.SetPlotConfigurationName(v_ps, pc3Name, null);
+                    plotSetVdr.RefreshLists(v_ps);
+
+
+                    StringCollection mediaNameColl = plotSetVdr.GetCanonicalMediaNameList(v_ps);
+                    foreach (string mediaName in mediaNameColl)
                     {
-                        v_ps.CopyFrom(lay);
-                        plotSetVdr.SetPlotConfigurationName(v_ps, pc3Name, null);
-                        plotSetVdr.RefreshLists(v_ps);
+                        plotSetVdr.SetCanonicalMediaName(v_ps, mediaName);
 
+                        string mediaName1 = plotSetVdr.GetLocaleMediaName(v_ps, mediaName);
 
-                        StringCollection mediaNameColl = plotSetVdr.GetCanonicalMediaNameList(v_ps);
-                        foreach (string mediaName in mediaNameColl)
+                        // Both branches add the size, so every size the device reports is listed.
+                        if (mediaName1.Contains("ALNONO"))
                         {
-                            plotSetVdr.SetCanonicalMediaName(v_ps, mediaName);
-
-                            string mediaName1 = plotSetVdr.GetLocaleMediaName(v_ps, mediaName);
-
-                            // Both branches add the size, so every size the device reports is listed.
                             if (mediaName1.Contains("ALNONO"))
-                            {
-                                if (mediaName1.Contains("ALNONO"))
-                                {
-                                    if (tcidx == 0) comPaperSize.Items.Add(mediaName1);
-                                    if (tcidx == 1) comPaperSize_2.Items.Add(mediaName1);
-                                    if (tcidx == 2) comPaperSize_3.Items.Add(mediaName1);
-                                    papersizes.Add(mediaName);
-                                }
-                            }
-                            else
                             {
                                 if (tcidx == 0) comPaperSize.Items.Add(mediaName1);
                                 if (tcidx == 1) comPaperSize_2.Items.Add(mediaName1);
@@ -347,7 +337,15 @@ namespace fendania
                                 papersizes.Add(mediaName);
                             }
                         }
+                        else
+                        {
+                            if (tcidx == 0) comPaperSize.Items.Add(mediaName1);
+                            if (tcidx == 1) comPaperSize_2.Items.Add(mediaName1);
+                            if (tcidx == 2) comPaperSize_3.Items.Add(mediaName1);
+                            papersizes.Add(mediaName);
+                        }
                     }
+                    v_ps.Dispose();
                     trans.Commit();
                     // SelectedIndex = 0 throws when no size was added. The empty catch below
                     // absorbs that and any validator error, leaving the lists as far as they were

@@ -301,51 +301,49 @@ namespace fendania
 
                     PlotSettings acPlSet =
                         new PlotSettings(acLayout.ModelType);
-                using (acPlSet)
-                {
-                        // The settings start from the current layout, so the device and media lists
-                        // are taken in that layout's context.
-                        acPlSet.CopyFrom(acLayout);
+                    // The settings start from the current layout, so the device and media lists
+                    // are taken in that layout's context.
+                    acPlSet.CopyFrom(acLayout);
 
 
 
-                    // Set the plot configuration name
+                // Set the plot configuration name
 
 
-                    acPlSetVdr.SetPlotConfigurationName(acPlSet, pc3Name, null);
+                acPlSetVdr.SetPlotConfigurationName(acPlSet, pc3Name, null);
 
-                    // We need to link the PlotConfig with the PlotSettings
+                // We need to link the PlotConfig with the PlotSettings
 
 
-                    acPlSetVdr.RefreshLists(acPlSet);
-                    StringCollection canonicalmedianames = acPlSetVdr.GetCanonicalMediaNameList(acPlSet);
+                acPlSetVdr.RefreshLists(acPlSet);
+                StringCollection canonicalmedianames = acPlSetVdr.GetCanonicalMediaNameList(acPlSet);
 
-                    foreach (String canonicamedianame in canonicalmedianames) { 
-                        // The media must be set on acPlSet before its locale name is asked for.
-                        acPlSetVdr.SetCanonicalMediaName(acPlSet, canonicamedianame);
-                        string localedianame = acPlSetVdr.GetLocaleMediaName(acPlSet, canonicamedianame);
-                        if (localedianame.Contains("ALNONO"))
+                foreach (String canonicamedianame in canonicalmedianames) { 
+                    // The media must be set on acPlSet before its locale name is asked for.
+                    acPlSetVdr.SetCanonicalMediaName(acPlSet, canonicamedianame);
+                    string localedianame = acPlSetVdr.GetLocaleMediaName(acPlSet, canonicamedianame);
+                    if (localedianame.Contains("ALNONO"))
+                        {
+                            if (localedianame.Contains("ALNONO"))
                             {
-                                if (localedianame.Contains("ALNONO"))
-                                {
-                                    if (tcidx==0)
-                                    {
-                                        this.comPaperSize.Items.Add(localedianame);
-                                    }
-                                    
-                                    this.papersizes.Add(canonicamedianame);
-                                }
-                            }
-                        else {
-                                if (tcidx == 0)
+                                if (tcidx==0)
                                 {
                                     this.comPaperSize.Items.Add(localedianame);
                                 }
-                                
+                                    
                                 this.papersizes.Add(canonicamedianame);
                             }
-                    }
+                        }
+                    else {
+                            if (tcidx == 0)
+                            {
+                                this.comPaperSize.Items.Add(localedianame);
+                            }
+                                
+                            this.papersizes.Add(canonicamedianame);
+                        }
                 }
+                acPlSet.Dispose();
 
 
                 acTrans.Commit();
