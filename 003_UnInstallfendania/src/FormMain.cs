@@ -63,7 +63,7 @@ namespace UnInstallfendania
                 AppDir = rt.RegReadUser(dllname, "path");
 
                 // With no recorded install paths, stop before any file or registry is touched.
-                if (PrgDir.Length < 1 || PrgDir2.Length < 1)
+                if (PrgDir.Length < 1 || PrgDir2.Length < 1 || PrgDir3.Length < 1)
                 {
                     MessageBox.Show("제거할자료 없음!");
                     return;
