@@ -70,25 +70,22 @@ namespace UnInstallfendania
                 }
 
                 // This value names the registry key that holds the CAD's TRUSTEDPATHS list.
-                TRUSTEDPATHVar = rt.RegReadUser(@dllname, "TRUSTEDPATHS");
+                TRUSTEDPATHVar = rt.RegReadUser(dllname, "TRUSTEDPATHS");
                 Variables = rt.RegReadUser(TRUSTEDPATHVar, "TRUSTEDPATHS");
 
                 // The entry and its leading separator go first. The bare form then catches an
                 // entry at the start of the list, e.g. "C:\p;C:\a" with PrgDir3 "C:\p" becomes
                 // ";C:\a".
                 Variables = Variables.Replace(";" + PrgDir3, "");
-                Variables = Variables.Replace(@PrgDir3, "");
+                Variables = Variables.Replace(PrgDir3, "");
 
                 if (System.IO.File.Exists(DocDir))
                 {
                     string[] lines = System.IO.File.ReadAllLines(DocDir, Encoding.Default);
-                    bool isLisp1 = CheckDoc(lines, dllname);
-                    bool isLisp2 = CheckDoc(lines, dllname);
-                    bool isLisp3 = CheckDoc(lines, dllname);
-                    bool isLisp4 = CheckDoc(lines, dllname);
+                    bool isLisp = CheckDoc(lines, dllname);
                     // Only a script that mentions dllname on some line is rewritten. Every cleanup
                     // in DelDoc depends on reaching this point.
-                    if (!isLisp1 && !isLisp2 && !isLisp3 && !isLisp4)
+                    if (!isLisp)
                     {
                         MessageBox.Show("제거할자료 없음!");
                         return;
