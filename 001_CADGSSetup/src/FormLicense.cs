@@ -329,7 +329,7 @@ namespace CADGS_Setup
                     ListViewItem[] sI = { listView1.Items[idx] };
                     foreach (var aa in sI)
                     {
-                        string license_ = ((ListViewItem)aa).SubItems[1].Text; // 선택한 행의 2번째 sub item text값                       
+                        string license_ = aa.SubItems[1].Text; // 선택한 행의 2번째 sub item text값                       
                         if (license_.Length > 1)
                         {
                             // Clearing uuid and opt1 is what resets a user's location. The licence
