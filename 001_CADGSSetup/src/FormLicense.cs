@@ -172,8 +172,6 @@ namespace CADGS_Setup
                 String license = FSMain.sLicense[0].license.ToString();
             }
             
-            string temp_email = FSMain.Fuserid2;
-
             Dictionary<string, Object> docData1 = new Dictionary<string, Object>
             {
                 { "gr_cd", FSMain.Fgr_cd},
@@ -185,7 +183,7 @@ namespace CADGS_Setup
 
             var tasks = new Task<bool>[1];
             // The document id and the license field are both Fuserid2 here.
-            tasks[0] = FSMain.Add_Document_with_CustomID_2(FSMain.get_areauser(), FSMain.Fgr_cd, "license", temp_email, docData1);
+            tasks[0] = FSMain.Add_Document_with_CustomID_2(FSMain.get_areauser(), FSMain.Fgr_cd, "license", FSMain.Fuserid2, docData1);
             var task_1 = await Task.WhenAny(tasks);
             if (task_1.Result)
             {
