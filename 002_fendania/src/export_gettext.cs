@@ -109,7 +109,7 @@ namespace fendania
                             if (id.ObjectClass.DxfName == "TEXT")
                             {
                                 DBText ent2 = (DBText)tr.GetObject(id, OpenMode.ForRead);
-                                Point3d mintp = (Point3d)ent2.Bounds.Value.MinPoint;
+                                Point3d mintp = ent2.Bounds.Value.MinPoint;
                                 // The corner is rounded to whole units so that texts on the same
                                 // line compare equal when sorting and looking up. For example, Y
                                 // values of 99.6 and 100.4 both become 100.
@@ -121,7 +121,7 @@ namespace fendania
                             else
                             {
                                 MText ent2 = (MText)tr.GetObject(id, OpenMode.ForWrite);
-                                Point3d mintp = (Point3d)ent2.Bounds.Value.MinPoint;
+                                Point3d mintp = ent2.Bounds.Value.MinPoint;
                                 Point3d centerpoint = new Point3d(Convert.ToInt32(mintp.X), Convert.ToInt32(mintp.Y), 0);
                                 rlist2.Add(ent2.Text.Trim());
                                 ptsTextPos.Add(centerpoint);
@@ -315,7 +315,7 @@ namespace fendania
                         if (id.ObjectClass.DxfName == "TEXT")
                         {
                             DBText ent2 = (DBText)tr.GetObject(id, OpenMode.ForRead);
-                            Point3d mintp = (Point3d)ent2.Bounds.Value.MinPoint;
+                            Point3d mintp = ent2.Bounds.Value.MinPoint;
                             Point3d centerpoint = new Point3d(Convert.ToInt32(mintp.X), Convert.ToInt32(mintp.Y), 0);
                             rlist2.Add(ent2.TextString.Trim());
                             ptsTextPos.Add(centerpoint);
@@ -324,7 +324,7 @@ namespace fendania
                         else
                         {
                             MText ent2 = (MText)tr.GetObject(id, OpenMode.ForWrite);
-                            Point3d mintp = (Point3d)ent2.Bounds.Value.MinPoint;
+                            Point3d mintp = ent2.Bounds.Value.MinPoint;
                             Point3d centerpoint = new Point3d(Convert.ToInt32(mintp.X), Convert.ToInt32(mintp.Y), 0);
                             rlist2.Add(ent2.Text.Trim());
                             ptsTextPos.Add(centerpoint);
@@ -448,8 +448,8 @@ namespace fendania
                                         // From here on, minpmain and maxpmain are the rotated
                                         // frame's bounds. The text test in the second loop depends
                                         // on them, so the frame loop must run first.
-                                        minpmain = (Point3d)br.Bounds.Value.MinPoint;
-                                        maxpmain = (Point3d)br.Bounds.Value.MaxPoint;
+                                        minpmain = br.Bounds.Value.MinPoint;
+                                        maxpmain = br.Bounds.Value.MaxPoint;
                                     }
                                 }
                             }
@@ -470,8 +470,8 @@ namespace fendania
                                 var ent3 = ent;
                                 if (ent3.Bounds != null)
                                 {
-                                    var min1 = (Point3d)((Point3d)ent3.Bounds.Value.MinPoint);
-                                    var max1 = (Point3d)((Point3d)ent3.Bounds.Value.MaxPoint);
+                                    var min1 = ent3.Bounds.Value.MinPoint;
+                                    var max1 = ent3.Bounds.Value.MaxPoint;
                                     // Only the text's lower-left corner must lie inside the offset
                                     // box. A text running past the right or top edge is still
                                     // accepted.
@@ -613,8 +613,8 @@ namespace fendania
                                 var ent3 = ent;
                                 if (ent3.Bounds != null)
                                 {
-                                    var min1 = (Point3d)((Point3d)ent3.Bounds.Value.MinPoint);
-                                    var max1 = (Point3d)((Point3d)ent3.Bounds.Value.MaxPoint);
+                                    var min1 = ent3.Bounds.Value.MinPoint;
+                                    var max1 = ent3.Bounds.Value.MaxPoint;
                                     // As in the block variant, only the lower-left corner is
                                     // tested against the offset box in the turned frame.
                                     if (min1.X >= minpmain.X + X21 && min1.X <= minpmain.X + X31 &&
