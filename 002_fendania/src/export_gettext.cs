@@ -1,5 +1,4 @@
 using System;
-using clr = fendania.UtilP;
 
 using System.Collections.Generic;
 using System.Data;
