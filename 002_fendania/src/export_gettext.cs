@@ -72,7 +72,7 @@ namespace fendania
             Editor ed2 = doc2.Editor;
             TypedValue[] filterlist = new TypedValue[1];
             // Group code 0 limits the selection to single-line and multi-line text.
-            filterlist.SetValue(new TypedValue((int)0, "MTEXT,TEXT"), 0);
+            filterlist.SetValue(new TypedValue((int)DxfCode.Start, "MTEXT,TEXT"), 0);
 
             // addvalue widens the area by the same amount on every side. The four corners are
             // listed in order around the rectangle, as the polygon requires.
@@ -275,10 +275,10 @@ namespace fendania
             this.rlist.Clear(); rlist2.Clear(); ptsTextPos.Clear();
             int addvalue = 0;
             TypedValue[] filterlist = new TypedValue[2];
-            filterlist.SetValue(new TypedValue((int)0, "MTEXT,TEXT"), 0);
+            filterlist.SetValue(new TypedValue((int)DxfCode.Start, "MTEXT,TEXT"), 0);
 
             // Group code 8 limits the selection to the given layer name.
-            filterlist.SetValue(new TypedValue((int)8, layernm), 1);
+            filterlist.SetValue(new TypedValue((int)DxfCode.LayerName, layernm), 1);
 
             var minp2 = new Point3d(minp.X - addvalue, minp.Y - addvalue, 0);
             var pt2p2 = new Point3d(minp.X - addvalue, maxp.Y + addvalue, 0);
@@ -397,7 +397,7 @@ namespace fendania
             UtilP.Convert_MinMax(pt1, pt2, 1, ref minp2, ref pt2p2);
 
             TypedValue[] filterlist = new TypedValue[1];
-            filterlist.SetValue(new TypedValue((int)0, "INSERT,TEXT,MTEXT"), 0);
+            filterlist.SetValue(new TypedValue((int)DxfCode.Start, "INSERT,TEXT,MTEXT"), 0);
 
             SelectionFilter flt = new SelectionFilter(filterlist);
             // A window selection only picks objects lying wholly inside the frame's bounds, and
@@ -554,7 +554,7 @@ namespace fendania
             UtilP.Convert_MinMax(pt1, pt2, 1, ref minp2, ref pt2p2);
 
             TypedValue[] filterlist = new TypedValue[1];
-            filterlist.SetValue(new TypedValue((int)0, "LWPOLYLINE,TEXT,MTEXT"), 0);
+            filterlist.SetValue(new TypedValue((int)DxfCode.Start, "LWPOLYLINE,TEXT,MTEXT"), 0);
 
             SelectionFilter flt = new SelectionFilter(filterlist);
             PromptSelectionResult res = ed.SelectWindow(minpmain, maxpmain, flt);
