@@ -146,7 +146,7 @@ namespace fendania
 
 
 
-                ObjectId acLayoutId = (ObjectId)acLayoutMgr.GetLayoutId(acLayoutMgr.CurrentLayout);
+                ObjectId acLayoutId = acLayoutMgr.GetLayoutId(acLayoutMgr.CurrentLayout);
 
 
 
