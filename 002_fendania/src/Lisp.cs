@@ -238,12 +238,12 @@ namespace fendania
             short undoCtl = (short)GrxCAD.ApplicationServices.Application.GetSystemVariable("UNDOCTL");
 
             // With undo disabled there is nothing to restore.
-            if ((undoCtl & ((short)1)) != ((short)1))
+            if ((undoCtl & 1) != 1)
             {
                 return;
             }
-            bool bUndoOne = (undoCtl & ((short)2)) == ((short)2);
-            bool bUndoAll = (undoCtl & ((short)4)) == ((short)4);
+            bool bUndoOne = (undoCtl & 2) == 2;
+            bool bUndoAll = (undoCtl & 4) == 4;
             // Resets undo control, then re-applies One or All with Auto off where it was off, so
             // the drawing's undo state is rebuilt to match UNDOCTL.
             sLsp = "._UNDO _Control _None ._UNDO ";
