@@ -124,8 +124,7 @@ namespace fendania
                     return getTextData;
                 }
 
-                Point3d secondPoint_ = ppr_.Value;
-                secondPoint = secondPoint_;
+                secondPoint = ppr_.Value;
             }
             else
             {
