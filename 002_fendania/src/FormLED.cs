@@ -295,7 +295,6 @@ namespace fendania
                 {
                     mediumImageList.Images.Add(pb.Image);
                 }
-                string filename_full = Path.GetFileNameWithoutExtension(queryResult);
                 string fileName = Path.GetFileNameWithoutExtension(queryResult);
                 ListViewItem listViewItem = new ListViewItem(fileName);
 
@@ -305,7 +304,7 @@ namespace fendania
                 listViewItem.Text = fileName.ToString(); // 또는 Tag로 해도됨...
                 // The tooltip holds the bare file name that the selection handler uses to rebuild
                 // the .dwg path.
-                listViewItem.ToolTipText = filename_full;
+                listViewItem.ToolTipText = fileName;
                 listView1_.Items.Add(listViewItem);
                 i++;
             }

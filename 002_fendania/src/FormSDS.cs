@@ -387,13 +387,11 @@ namespace fendania
 
                 string title = Path.GetFileNameWithoutExtension(result);
 
-                string fullPath = Path.GetFileNameWithoutExtension(result);
-
-                var theImage = new ListViewItem(fullPath);
+                var theImage = new ListViewItem(title);
                 theImage.ImageIndex = counter;
                 
 
-                theImage.Text = (fullPath.ToString());
+                theImage.Text = (title.ToString());
                 // The tooltip holds the bare file name, which the selection handler uses to
                 // rebuild the .dwg path.
                 theImage.ToolTipText = title;
