@@ -366,10 +366,9 @@ namespace fendania
                 };
 
                 #region CNC_IMAGE
-                string exefolder = result;
                 // Case-sensitive and replaces every occurrence, e.g. "dim\sadot.dwg" becomes
                 // "dim\sadot.png", but "SADOT.DWG" finds no png.
-                string pathPng = exefolder.Replace(".dwg", ".png");
+                string pathPng = result.Replace(".dwg", ".png");
                 if (File.Exists(pathPng))
                 {
                     using (System.Drawing.Image png = System.Drawing.Image.FromFile(pathPng))
