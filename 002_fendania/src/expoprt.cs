@@ -312,7 +312,7 @@ namespace fendania
 
                                         // Replaces minp1/maxp1 with the polyline bounds only when
                                         // the polyline is longer than 10 units; otherwise the
-                                        // values from line 306 remain.
+                                        // bounds read just above remain.
                                         get_PolyWidth(mPoly2, ref minp1, ref maxp1);
 
                                         width = maxp1.X - minp1.X;
