@@ -27,9 +27,9 @@ namespace fendania
 
         private const double _inchToMm = 25.4;            // 1inch = 25.4mm
         private const double _footToMm = 12.0 * _inchToMm;    // 1feet = 12inch
-        private const double _footToMeter = 0.30479999999999996; // 1feet = 0.3048m
+        private const double _footToMeter = _footToMm / 1000.0; // 1feet = 0.3048m
         private const double _feet = 3.2808;
-        private const double _cubicFootToCubicMeter = 0.02831684659199999;
+        private const double _cubicFootToCubicMeter = _footToMeter * _footToMeter * _footToMeter;
 
 
 
