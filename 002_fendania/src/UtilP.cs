@@ -98,7 +98,7 @@ namespace fendania
         /// <summary>
         /// 0 이면  true
         /// </summary>
-        public static bool IsZero(double a, double tolerance = 1.0e-9)
+        public static bool IsZero(double a, double tolerance = _eps)
         {
             return tolerance > Math.Abs(a);
         }
@@ -110,7 +110,7 @@ namespace fendania
         /// <param name="b"></param>
         /// <param name="tolerance"></param>
         /// <returns></returns>
-        public static bool IsEqual(double a, double b, double tolerance = 1.0e-9)
+        public static bool IsEqual(double a, double b, double tolerance = _eps)
         {
             return IsZero(b - a, tolerance);
         }
@@ -123,7 +123,7 @@ namespace fendania
         /// <param name="b"></param>
         /// <param name="tolerance"></param>
         /// <returns>같으면(0) , 미만(-1), 초과(1)</returns>
-        public static int Compare(double a, double b, double tolerance = 1.0e-9)
+        public static int Compare(double a, double b, double tolerance = _eps)
         {
             return IsEqual(a, b, tolerance) ? 0 : (a < b ? -1 : 1);
         }
