@@ -63,7 +63,7 @@ namespace fendania
 
         private void FormBBD_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 27)
+            if (e.KeyValue == (int)Keys.Escape)
             {
                 Close();
             }

@@ -248,7 +248,7 @@ namespace fendania
         {
             // 27 is the Esc key code; KeyPreview lets the form see it before the focused control.
             // Closing a modal form this way returns Cancel.
-            if (e.KeyValue == 27)
+            if (e.KeyValue == (int)Keys.Escape)
             {//esc
                 Close();
             }

@@ -329,7 +329,7 @@ namespace fendania
         /// </summary>
         private void FormDDS_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 27)
+            if (e.KeyValue == (int)Keys.Escape)
             {
                 this.Close();
             }

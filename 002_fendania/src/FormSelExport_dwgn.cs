@@ -356,7 +356,7 @@ namespace fendania
         {
             // Key code 27 is Escape. KeyPreview is on, so the form sees it before the focused
             // control does.
-            if (e.KeyValue == 27)
+            if (e.KeyValue == (int)Keys.Escape)
                 Close();
         }
 

@@ -551,7 +551,7 @@ namespace fendania
         {
             // KeyPreview is set on the form, so Esc (key value 27) reaches this handler even while
             // a child control has focus. DialogResult is not set here.
-            if (e.KeyValue == 27)
+            if (e.KeyValue == (int)Keys.Escape)
             {
                 this.Close(); return;
             }
