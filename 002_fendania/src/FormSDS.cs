@@ -329,7 +329,7 @@ namespace fendania
         /// </summary>
         private void FormDDS_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 27)
+            if (e.KeyValue == (int)Keys.Escape)
             {
                 this.Close();
             }
@@ -366,10 +366,9 @@ namespace fendania
                 };
 
                 #region CNC_IMAGE
-                string exefolder = result;
                 // Case-sensitive and replaces every occurrence, e.g. "dim\sadot.dwg" becomes
                 // "dim\sadot.png", but "SADOT.DWG" finds no png.
-                string pathPng = exefolder.Replace(".dwg", ".png");
+                string pathPng = result.Replace(".dwg", ".png");
                 if (File.Exists(pathPng))
                 {
                     using (System.Drawing.Image png = System.Drawing.Image.FromFile(pathPng))
@@ -387,13 +386,11 @@ namespace fendania
 
                 string title = Path.GetFileNameWithoutExtension(result);
 
-                string fullPath = Path.GetFileNameWithoutExtension(result);
-
-                var theImage = new ListViewItem(fullPath);
+                var theImage = new ListViewItem(title);
                 theImage.ImageIndex = counter;
                 
 
-                theImage.Text = (fullPath.ToString());
+                theImage.Text = (title.ToString());
                 // The tooltip holds the bare file name, which the selection handler uses to
                 // rebuild the .dwg path.
                 theImage.ToolTipText = title;

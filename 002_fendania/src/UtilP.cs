@@ -27,9 +27,9 @@ namespace fendania
 
         private const double _inchToMm = 25.4;            // 1inch = 25.4mm
         private const double _footToMm = 12.0 * _inchToMm;    // 1feet = 12inch
-        private const double _footToMeter = 0.30479999999999996; // 1feet = 0.3048m
+        private const double _footToMeter = _footToMm / 1000.0; // 1feet = 0.3048m
         private const double _feet = 3.2808;
-        private const double _cubicFootToCubicMeter = 0.02831684659199999;
+        private const double _cubicFootToCubicMeter = _footToMeter * _footToMeter * _footToMeter;
 
 
 
@@ -98,7 +98,7 @@ namespace fendania
         /// <summary>
         /// 0 이면  true
         /// </summary>
-        public static bool IsZero(double a, double tolerance = 1.0e-9)
+        public static bool IsZero(double a, double tolerance = _eps)
         {
             return tolerance > Math.Abs(a);
         }
@@ -110,7 +110,7 @@ namespace fendania
         /// <param name="b"></param>
         /// <param name="tolerance"></param>
         /// <returns></returns>
-        public static bool IsEqual(double a, double b, double tolerance = 1.0e-9)
+        public static bool IsEqual(double a, double b, double tolerance = _eps)
         {
             return IsZero(b - a, tolerance);
         }
@@ -123,7 +123,7 @@ namespace fendania
         /// <param name="b"></param>
         /// <param name="tolerance"></param>
         /// <returns>같으면(0) , 미만(-1), 초과(1)</returns>
-        public static int Compare(double a, double b, double tolerance = 1.0e-9)
+        public static int Compare(double a, double b, double tolerance = _eps)
         {
             return IsEqual(a, b, tolerance) ? 0 : (a < b ? -1 : 1);
         }

@@ -1,5 +1,4 @@
 using System;
-using clr = fendania.UtilP;
 
 using System.Collections.Generic;
 using System.Data;
@@ -73,7 +72,7 @@ namespace fendania
             Editor ed2 = doc2.Editor;
             TypedValue[] filterlist = new TypedValue[1];
             // Group code 0 limits the selection to single-line and multi-line text.
-            filterlist.SetValue(new TypedValue((int)0, "MTEXT,TEXT"), 0);
+            filterlist.SetValue(new TypedValue((int)DxfCode.Start, "MTEXT,TEXT"), 0);
 
             // addvalue widens the area by the same amount on every side. The four corners are
             // listed in order around the rectangle, as the polygon requires.
@@ -109,7 +108,7 @@ namespace fendania
                             if (id.ObjectClass.DxfName == "TEXT")
                             {
                                 DBText ent2 = (DBText)tr.GetObject(id, OpenMode.ForRead);
-                                Point3d mintp = (Point3d)ent2.Bounds.Value.MinPoint;
+                                Point3d mintp = ent2.Bounds.Value.MinPoint;
                                 // The corner is rounded to whole units so that texts on the same
                                 // line compare equal when sorting and looking up. For example, Y
                                 // values of 99.6 and 100.4 both become 100.
@@ -121,7 +120,7 @@ namespace fendania
                             else
                             {
                                 MText ent2 = (MText)tr.GetObject(id, OpenMode.ForWrite);
-                                Point3d mintp = (Point3d)ent2.Bounds.Value.MinPoint;
+                                Point3d mintp = ent2.Bounds.Value.MinPoint;
                                 Point3d centerpoint = new Point3d(Convert.ToInt32(mintp.X), Convert.ToInt32(mintp.Y), 0);
                                 rlist2.Add(ent2.Text.Trim());
                                 ptsTextPos.Add(centerpoint);
@@ -276,10 +275,10 @@ namespace fendania
             this.rlist.Clear(); rlist2.Clear(); ptsTextPos.Clear();
             int addvalue = 0;
             TypedValue[] filterlist = new TypedValue[2];
-            filterlist.SetValue(new TypedValue((int)0, "MTEXT,TEXT"), 0);
+            filterlist.SetValue(new TypedValue((int)DxfCode.Start, "MTEXT,TEXT"), 0);
 
             // Group code 8 limits the selection to the given layer name.
-            filterlist.SetValue(new TypedValue((int)8, layernm), 1);
+            filterlist.SetValue(new TypedValue((int)DxfCode.LayerName, layernm), 1);
 
             var minp2 = new Point3d(minp.X - addvalue, minp.Y - addvalue, 0);
             var pt2p2 = new Point3d(minp.X - addvalue, maxp.Y + addvalue, 0);
@@ -315,7 +314,7 @@ namespace fendania
                         if (id.ObjectClass.DxfName == "TEXT")
                         {
                             DBText ent2 = (DBText)tr.GetObject(id, OpenMode.ForRead);
-                            Point3d mintp = (Point3d)ent2.Bounds.Value.MinPoint;
+                            Point3d mintp = ent2.Bounds.Value.MinPoint;
                             Point3d centerpoint = new Point3d(Convert.ToInt32(mintp.X), Convert.ToInt32(mintp.Y), 0);
                             rlist2.Add(ent2.TextString.Trim());
                             ptsTextPos.Add(centerpoint);
@@ -324,7 +323,7 @@ namespace fendania
                         else
                         {
                             MText ent2 = (MText)tr.GetObject(id, OpenMode.ForWrite);
-                            Point3d mintp = (Point3d)ent2.Bounds.Value.MinPoint;
+                            Point3d mintp = ent2.Bounds.Value.MinPoint;
                             Point3d centerpoint = new Point3d(Convert.ToInt32(mintp.X), Convert.ToInt32(mintp.Y), 0);
                             rlist2.Add(ent2.Text.Trim());
                             ptsTextPos.Add(centerpoint);
@@ -398,7 +397,7 @@ namespace fendania
             UtilP.Convert_MinMax(pt1, pt2, 1, ref minp2, ref pt2p2);
 
             TypedValue[] filterlist = new TypedValue[1];
-            filterlist.SetValue(new TypedValue((int)0, "INSERT,TEXT,MTEXT"), 0);
+            filterlist.SetValue(new TypedValue((int)DxfCode.Start, "INSERT,TEXT,MTEXT"), 0);
 
             SelectionFilter flt = new SelectionFilter(filterlist);
             // A window selection only picks objects lying wholly inside the frame's bounds, and
@@ -448,8 +447,8 @@ namespace fendania
                                         // From here on, minpmain and maxpmain are the rotated
                                         // frame's bounds. The text test in the second loop depends
                                         // on them, so the frame loop must run first.
-                                        minpmain = (Point3d)br.Bounds.Value.MinPoint;
-                                        maxpmain = (Point3d)br.Bounds.Value.MaxPoint;
+                                        minpmain = br.Bounds.Value.MinPoint;
+                                        maxpmain = br.Bounds.Value.MaxPoint;
                                     }
                                 }
                             }
@@ -470,8 +469,8 @@ namespace fendania
                                 var ent3 = ent;
                                 if (ent3.Bounds != null)
                                 {
-                                    var min1 = (Point3d)((Point3d)ent3.Bounds.Value.MinPoint);
-                                    var max1 = (Point3d)((Point3d)ent3.Bounds.Value.MaxPoint);
+                                    var min1 = ent3.Bounds.Value.MinPoint;
+                                    var max1 = ent3.Bounds.Value.MaxPoint;
                                     // Only the text's lower-left corner must lie inside the offset
                                     // box. A text running past the right or top edge is still
                                     // accepted.
@@ -555,7 +554,7 @@ namespace fendania
             UtilP.Convert_MinMax(pt1, pt2, 1, ref minp2, ref pt2p2);
 
             TypedValue[] filterlist = new TypedValue[1];
-            filterlist.SetValue(new TypedValue((int)0, "LWPOLYLINE,TEXT,MTEXT"), 0);
+            filterlist.SetValue(new TypedValue((int)DxfCode.Start, "LWPOLYLINE,TEXT,MTEXT"), 0);
 
             SelectionFilter flt = new SelectionFilter(filterlist);
             PromptSelectionResult res = ed.SelectWindow(minpmain, maxpmain, flt);
@@ -613,8 +612,8 @@ namespace fendania
                                 var ent3 = ent;
                                 if (ent3.Bounds != null)
                                 {
-                                    var min1 = (Point3d)((Point3d)ent3.Bounds.Value.MinPoint);
-                                    var max1 = (Point3d)((Point3d)ent3.Bounds.Value.MaxPoint);
+                                    var min1 = ent3.Bounds.Value.MinPoint;
+                                    var max1 = ent3.Bounds.Value.MaxPoint;
                                     // As in the block variant, only the lower-left corner is
                                     // tested against the offset box in the turned frame.
                                     if (min1.X >= minpmain.X + X21 && min1.X <= minpmain.X + X31 &&
