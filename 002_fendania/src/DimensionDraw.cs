@@ -138,7 +138,7 @@ namespace fendania
             /// <returns></returns>
             string Select_Dir(Document doc_)
             {
-                string fdsdn = "";
+                string result = "";
                 PromptKeywordOptions opm_ = new PromptKeywordOptions(
                     "\n H.Horizontal V:Vertical A:Aligned X.Exit");
                 opm_.Keywords.Add("H.Horizontal");
@@ -154,24 +154,24 @@ namespace fendania
                 {
                     if (pr_.Status == PromptStatus.None || pr_.StringResult == "H.Horizontal")
                     {
-                        fdsdn = "H";
+                        result = "H";
                         Util.OrthoOn();
                     }
                     if (pr_.Status == PromptStatus.None || pr_.StringResult == "V.Vertical")
                     {
-                        fdsdn = "V";
+                        result = "V";
                         Util.OrthoOn();
                     }
                     if (pr_.Status == PromptStatus.None || pr_.StringResult == "A.Aligned")
-                    { fdsdn = "A"; Util.OrthoOff(); }
+                    { result = "A"; Util.OrthoOff(); }
                     if (pr_.Status == PromptStatus.None || pr_.StringResult == "X.Exit")
-                    { fdsdn = "X"; }
+                    { result = "X"; }
                 }
                 else
                 {
-                    fdsdn = "X";
+                    result = "X";
                 }
-                return fdsdn;
+                return result;
             }
 
             /// <summary>
@@ -181,7 +181,7 @@ namespace fendania
             /// <returns></returns>
             string Select_double(Document doc_)
             {
-                string fdsdn = "S";
+                string result = "S";
                 PromptKeywordOptions opm_ = new PromptKeywordOptions(
                     "\n S.Single D:Double");
                 opm_.Keywords.Add("S.Single");
@@ -195,14 +195,14 @@ namespace fendania
                     // gives the single mode "S".
                     if (pr_.StringResult == "D:Double")
                     {
-                        fdsdn = "D";
+                        result = "D";
                     }
                 }
                 else
                 {
-                    fdsdn = "S";
+                    result = "S";
                 }
-                return fdsdn;
+                return result;
             }
 
             /// <summary>
@@ -215,7 +215,7 @@ namespace fendania
             /// <returns></returns>
             int orient(Point3d p1, Point3d p2, Point3d p3)
             {
-                int rtyt = -1;  // retrun value
+                int result = -1;  // retrun value
                 // This is the cross product sign of p1→p2 and p2→p3. For example, p1=(0,0),
                 // p2=(1,0), p3=(1,1) gives val = 0·0 − 1·1 = −1, which is counterclockwise, so the
                 // result is -1.
@@ -223,18 +223,18 @@ namespace fendania
 
                 if (val < 0)
                 {
-                    rtyt = -1;
+                    result = -1;
                 }   // counterclockwise
                 else if (val > 0)
                 {
-                    rtyt = 1;
+                    result = 1;
                 }   // clockwise
                 else
                 {
-                    rtyt = 0;
+                    result = 0;
                 }   // colinear
 
-                return rtyt;
+                return result;
             }
 
             listpt1.Clear();
@@ -675,9 +675,9 @@ namespace fendania
                         fdmt = fdmt + 1;
                     }
                 }
-                catch (System.ArgumentException dfd)
+                catch (System.ArgumentException ex)
                 {
-                    Util.InfoMsg("error", dfd.Message.ToString());
+                    Util.InfoMsg("error", ex.Message.ToString());
                 }
 
                 // This runs after every pass, including one that caught an exception, so fdmt also
@@ -1428,7 +1428,7 @@ namespace fendania
                 Point3d pntContinue = new Point3d(0, 0, 0);
                 Point3d p3 = new Point3d(0, 0, 0);
                 Point3d fp3 = new Point3d(0, 0, 0);
-                int qw = 0;
+                int passNo = 0;
                 while (true)
                 {
                     try
@@ -1439,7 +1439,7 @@ namespace fendania
                         using (Transaction tr = db.TransactionManager.StartTransaction())
                         {
                             Utils.SetFocusToDwgView();
-                            ppo = new PromptPointOptions("\n" + qw);
+                            ppo = new PromptPointOptions("\n" + passNo);
                             ppo.SetMessageAndKeywords(
                                 "\nSelect Next Point: or Exit [Enter]", "Enter");
                             ppo.AppendKeywordsToMessage = true;
@@ -1475,15 +1475,15 @@ namespace fendania
 
                             draw_bubble_Insert_Point(doc, db, ed, tr, p3, s_dir, paa);
                             fdds_no++;
-                            qw++;
+                            passNo++;
                         }
                     }
-                    catch (System.ArgumentException dfd)
+                    catch (System.ArgumentException ex)
                     {
-                        Util.InfoMsg("error", dfd.Message.ToString());
+                        Util.InfoMsg("error", ex.Message.ToString());
                     }
 
-                    qw++;
+                    passNo++;
                 }
             }
             catch (System.Exception)
@@ -1597,23 +1597,23 @@ namespace fendania
                 Point3d p3 = ppr.Value;
                 Point3d p4 = new Point3d(0, 0, 0);
                 string fpdir = Util.GetDirection_Dir(Util.GetAngle2(Util.ConPointF(p2), Util.ConPointF(p3)));
-                string ftdss = "MiddleLeft";
+                string justify = "MiddleLeft";
                 if (fpdir.Equals("Y+"))
                 {
                     p4 = new Point3d(p2.X, p2.Y + dds_gap1 * scale, 0);
-                    ftdss = "MiddleLeft";
+                    justify = "MiddleLeft";
                 }
 
                 if (fpdir.Equals("Y-"))
                 {
                     p4 = new Point3d(p2.X, p2.Y - dds_gap1 * scale, 0);
-                    ftdss = "MiddleLeft";
+                    justify = "MiddleLeft";
                 }
 
                 if (fpdir.Equals("X+"))
                 {
                     p4 = new Point3d(p2.X + dds_gap1 * scale, p2.Y, 0);
-                    ftdss = "MiddleLeft";
+                    justify = "MiddleLeft";
                 }
 
                 if (fpdir.Equals("X-"))
@@ -1621,13 +1621,13 @@ namespace fendania
                     p4 = new Point3d(p2.X - dds_gap1 * scale, p2.Y, 0);
                     // Text grows away from the leader, so it is right-aligned when the leader
                     // points toward −X.
-                    ftdss = "MiddleRight";
+                    justify = "MiddleRight";
                 }
 
                 Line line1;
                 line1 = Util.Draw_LineDo(p2, p4, "", "", -1);
 
-                int qw = 0;
+                int lineNo = 0;
                 while (true)
                 {
                     PromptStringOptions rstrop = new PromptStringOptions("\n 지시선 Text: ");
@@ -1645,9 +1645,9 @@ namespace fendania
                     double space = (dds_textheight + 1) * scale;
                     // Each line moves down by (text height + 1)·scale. For example, a height of 3
                     // at scale 100 puts each line 400 units below the one before.
-                    Point3d fp5 = new Point3d(p4.X, p4.Y - (space * qw), 0);
-                    Util.CreateDBText(fp5, h1, ftr, "TEX", dds_textstyle, 0, true, ftdss, 0);
-                    qw++;
+                    Point3d fp5 = new Point3d(p4.X, p4.Y - (space * lineNo), 0);
+                    Util.CreateDBText(fp5, h1, ftr, "TEX", dds_textstyle, 0, true, justify, 0);
+                    lineNo++;
                 }
 
                 //

@@ -72,22 +72,21 @@ namespace fendania
                     }
                     Util.DelaySystem(100);
                     // Forward slashes avoid backslash escapes inside the LISP string literal.
-                    string ntqf = strFileNameNew.Replace("\\", "/");
-                    string tqfgg = DwgVersion.AC1032.ToString();
-                    if (tqfgg.Equals("AC1032"))
+                    string savePath = strFileNameNew.Replace("\\", "/");
+                    string saveVersion = DwgVersion.AC1032.ToString();
+                    if (saveVersion.Equals("AC1032"))
                     {
-                        tqfgg = "2018";
+                        saveVersion = "2018";
                     }
                     else
                     {
-                        tqfgg = "2013";
+                        saveVersion = "2013";
                     }
-                    string str_sa = ntqf;
                     // One queued script: set LTSCALE, save as the chosen format, restore CMDECHO,
                     // then close; lt_scale_ is inserted as raw LISP text.
-                    string sstrqw = "(setvar \"LTSCALE\" " + lt_scale_ + ")(setvar \"CMDECHO\" 0)(command \"_.SAVEAS\" \"" + tqfgg + "\" \"" + str_sa + "\"" + (strFileNameNew == strFileName ? " \"_Y\"" : "") + ")(setvar \"CMDECHO\" " + cmdecho.ToString() + ")(princ) (command \"_.CLOSE\" )(princ) ";
+                    string saveScript = "(setvar \"LTSCALE\" " + lt_scale_ + ")(setvar \"CMDECHO\" 0)(command \"_.SAVEAS\" \"" + saveVersion + "\" \"" + savePath + "\"" + (strFileNameNew == strFileName ? " \"_Y\"" : "") + ")(setvar \"CMDECHO\" " + cmdecho.ToString() + ")(princ) (command \"_.CLOSE\" )(princ) ";
 
-                    doc1.SendStringToExecute(sstrqw, true, false, false);
+                    doc1.SendStringToExecute(saveScript, true, false, false);
                     Util.DelaySystem(100);
                     // True only means the commands were queued, not that the save succeeded.
                     retb = true;
@@ -139,11 +138,11 @@ namespace fendania
 
                             dynamic bcApp = GrxCAD.ApplicationServices.Application.AcadApplication;
                             dynamic acadDoc = bcApp.ActiveDocument;
-                            string stby2 = "3";
+                            string ltScale = "3";
 
                             // Sent to the active document, not to db, so this LTSCALE change does
                             // not affect the saved file.
-                            acadDoc.SendCommand("(setvar \"LTSCALE\" " + stby2 + ")");
+                            acadDoc.SendCommand("(setvar \"LTSCALE\" " + ltScale + ")");
 
                             t.Commit();
 
