@@ -8,10 +8,10 @@ using System.Windows.Forms;
 
 namespace CADGS_Setup
 {
-    // 공용 도구 (002 도 이 파일을 링크하므로 BCL, WinForms, DESDll 만 쓴다)
+    // 공용 도구 (fendania 도 이 파일을 링크하므로 BCL, WinForms, DESDll 만 쓴다)
     internal static class Util
     {
-        // lic.txt, licdt.txt 암복호화 키 (001, 002 공용, 8자)
+        // lic.txt, licdt.txt 암복호화 키 (CADGS_Setup, fendania 공용, 8자)
         public const string DesKey = "fDn8sQ2k";
 
         [DllImport("kernel32")]
